@@ -1,0 +1,26 @@
+using System;
+using Pelretix.Ts.Core;
+using Pelretix.Qs.Core;
+
+namespace Pelretix.Ts.Core
+{
+	/// <summary>
+	/// Host entry point; each Create call yields a new controller.
+	/// </summary>
+	public class PluginFactory : IDisposable
+	{		
+		public PluginFactory()
+		{ }
+		
+		public IPlugin Create()
+		{
+			return new TsController();
+		}
+		
+		/// <summary>
+		/// Nothing to release; the factory holds no state.
+		/// </summary>
+		void IDisposable.Dispose()
+		{ }
+	}
+}
