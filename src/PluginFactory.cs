@@ -1,6 +1,5 @@
 using System;
 using Pelretix.Ts.Core;
-using Pelretix.Qs.Core;
 
 namespace Pelretix.Ts.Core
 {

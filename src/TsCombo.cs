@@ -51,7 +51,7 @@ namespace Pelretix.Ts.Core
                 comboBox.Cursor = Cursors.Hand;
                 // Widens the list for zoom: each 1.0 of zoom above 1 adds about 12 pixels, e.g.
                 // zoom 1.5 gives 6.06, rounded to 6.
-                double dTimes = 12.121212121212121 * (TsCore.Core.ZoomFactor() - 1);
+                double dTimes = 12.121212121212121 * (GraphicsHelper.GetDpiScale() - 1);
                 comboBox.Width += Convert.ToInt32(dTimes);
                 Load += new EventHandler(OnLoad);
             }

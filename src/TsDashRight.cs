@@ -5,7 +5,7 @@ namespace Pelretix.Ts.Core
     using System.Drawing;
     using System.Threading;
     using System.Windows.Forms;
-    using Pelretix.Ts.Properties;
+    using Pelretix.Ts.Core.Properties;
 
     /// <summary>
     /// Right-hand dashboard holding the layout, key, chord and MIDI combos plus the step sequencer

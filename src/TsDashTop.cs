@@ -213,7 +213,7 @@ namespace Pelretix.Ts.Core
 			// 
 			this.pictureBoxLogo.BackColor = System.Drawing.Color.Transparent;
 			this.pictureBoxLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.pictureBoxLogo.Image = global::Resources.Images.Logo;
+			this.pictureBoxLogo.Image = global::Pelretix.Ts.Core.Properties.Resources.Logo;
 			this.pictureBoxLogo.Location = new System.Drawing.Point(11, 9);
 			this.pictureBoxLogo.Name = "pictureBoxLogo";
 			this.pictureBoxLogo.Size = new System.Drawing.Size(100, 15);
@@ -246,7 +246,7 @@ namespace Pelretix.Ts.Core
 			this.tsButtonPanic.FlatAppearance.BorderSize = 0;
 			this.tsButtonPanic.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.tsButtonPanic.ForeColor = System.Drawing.SystemColors.MenuBar;
-			this.tsButtonPanic.Image = global::Resources.Images.IconPanic;
+			this.tsButtonPanic.Image = global::Pelretix.Ts.Core.Properties.Resources.IconPanic;
 			this.tsButtonPanic.Location = new System.Drawing.Point(658, 7);
 			this.tsButtonPanic.Name = "tsButtonPanic";
 			this.tsButtonPanic.Size = new System.Drawing.Size(25, 20);
@@ -268,7 +268,7 @@ namespace Pelretix.Ts.Core
 			this.tsButtonAbout.FlatAppearance.BorderSize = 0;
 			this.tsButtonAbout.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.tsButtonAbout.ForeColor = System.Drawing.SystemColors.MenuBar;
-			this.tsButtonAbout.Image = global::Resources.Images.IconAbout;
+			this.tsButtonAbout.Image = global::Pelretix.Ts.Core.Properties.Resources.IconAbout;
 			this.tsButtonAbout.Location = new System.Drawing.Point(684, 7);
 			this.tsButtonAbout.Name = "tsButtonAbout";
 			this.tsButtonAbout.Size = new System.Drawing.Size(25, 20);

@@ -104,7 +104,7 @@ namespace Pelretix.Ts.Core
 			// 
 			this.pictureBoxIcon.BackColor = System.Drawing.Color.Transparent;
 			this.pictureBoxIcon.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.pictureBoxIcon.Image = global::Resources.Images.IconaFromat;
+			this.pictureBoxIcon.Image = global::Pelretix.Ts.Core.Properties.Resources.IconaFromat;
 			this.pictureBoxIcon.Location = new System.Drawing.Point(9, 14);
 			this.pictureBoxIcon.Name = "pictureBoxIcon";
 			this.pictureBoxIcon.Size = new System.Drawing.Size(52, 35);

@@ -149,7 +149,7 @@ namespace Pelretix.Ts.Core
                                 }
                                 catch (Exception ex)
                                 {
-                                    DebugLog.Write(ex.Message, new object[0]);
+                                    System.Diagnostics.Debug.WriteLine(String.Format(ex.Message, new object[0]));
                                 }
                             }
                         }

@@ -1,4 +1,3 @@
-using Pelretix.Ts.Core.Pool;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -51,7 +50,7 @@ namespace Pelretix.Ts.Core
                 // Widens the combo by about 12 pixels for each 100% of DPI scale above 1.0. For
                 // example, a scale of 1.5 gives 6.06, which rounds to 6 extra pixels, and a scale
                 // of 1.0 adds nothing.
-                double num = 12.121212121212121 * (DisplaySettings.GetDpiScale() - 1.0);
+                double num = 12.121212121212121 * (GraphicsHelper.GetDpiScale() - 1.0);
                  this.comboBoxParam.Width += Convert.ToInt32(num);
                 this.Load += new EventHandler(this.OnLoad);
             }

@@ -478,7 +478,7 @@ namespace Pelretix.Ts.Core
 				string message = ex.Message;
 				if (ex.InnerException != null) message += "; " + ex.InnerException.Message;
 
-				h.cs.aek("TsParameterContainer.SetGlobalParametersSettingsXml(): Error while parsing xml [{0}]", message);
+				System.Diagnostics.Debug.WriteLine(String.Format("TsParameterContainer.SetGlobalParametersSettingsXml(): Error while parsing xml [{0}]", message));
 
 				// The error is logged and then rethrown, so the caller still sees the failure.
 				throw;
@@ -663,7 +663,7 @@ namespace Pelretix.Ts.Core
 			{
 				string message = ex.Message;
 				if (ex.InnerException != null) message += "; " + ex.InnerException.Message;
-				h.cs.aek("TsParameterContainer.SetLocalParametersXml(): Error while parsing xml [{0}]", message);
+				System.Diagnostics.Debug.WriteLine(String.Format("TsParameterContainer.SetLocalParametersXml(): Error while parsing xml [{0}]", message));
 				throw;
 			}
 		}

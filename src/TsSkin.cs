@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using U = PlatformUtilities;
 
 namespace Pelretix.Ts.Core
 {
@@ -394,7 +393,7 @@ namespace Pelretix.Ts.Core
             {
                 if (dpiScalingFactor == 0)
                 {
-                    dpiScalingFactor = U.Screen.GetScalingFactor();
+                    dpiScalingFactor = GraphicsHelper.GetDpiScale();
                 }
                 return dpiScalingFactor;
             }

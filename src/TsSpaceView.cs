@@ -60,7 +60,7 @@ namespace Pelretix.Ts.Core
             if(m_brushesForCell == null)
             {
                 m_brushesForCell = new Brush[128];
-                Color[] colors = ColorHelper.HsvGradient(0f, 248f, 0.4f, 0.5f, 128);
+                Color[] colors = ColorTools.HsbColor.Gradient(0f, 248f, 0.4f, 0.5f, 128);
                 for(int i=0;i < 128;i++)
                     m_brushesForCell[i] = new SolidBrush(colors[127 - i]);
             }
@@ -76,7 +76,7 @@ namespace Pelretix.Ts.Core
             if(m_brushesForDisabledCell == null)
             {
                 m_brushesForDisabledCell = new Brush[128];
-                Color[] colors = ColorHelper.HsvGradient(0f, 248f, 0.2f, 0.25f, 128);
+                Color[] colors = ColorTools.HsbColor.Gradient(0f, 248f, 0.2f, 0.25f, 128);
                 for(int i=0;i < 128;i++)
                     m_brushesForDisabledCell[i] = new SolidBrush(colors[127 - i]);
             }

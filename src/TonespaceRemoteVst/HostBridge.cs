@@ -20,6 +20,31 @@ namespace TonespaceRemoteVst
 		{
 			Module1.rj(vstPlugin,iEffectName,p1,p2,p3,p4,p5,delaySecs);
 		}
+
+		/// <summary>
+		/// Passes the parameter index and its new value through unchanged to the native plugin.
+		/// </summary>
+		public unsafe virtual void SetHostParameterValue(int p0, float value)
+		{
+			Module1.rk(vstPlugin,p0,value);
+		}
+
+		/// <summary>
+		/// Passes the parameter index, its new value and its display text through unchanged to the
+		/// native plugin.
+		/// </summary>
+		public unsafe virtual void SetHostParameterValue(int p0, float value, string displayValue)
+		{
+			Module1.rl(vstPlugin,p0,value,displayValue);
+		}
+
+		/// <summary>
+		/// Asks the native plugin to have the host refresh its display.
+		/// </summary>
+		public unsafe virtual void UpdateHostDisplay()
+		{
+			Module1.rm(vstPlugin);
+		}
 	}
 
 }
