@@ -387,6 +387,9 @@ namespace Pelretix.Ts.Core
 				}
 				programTimeStamp = DateTime.Now;
 				Activate();
+				// Loading sent every program's values; the host keeps the current program's.
+				if (host != null)
+					Program.UpdateHostParameters();
 				UpdateEditor(true);
 			}
 			if (loaded && host != null)
@@ -775,7 +778,8 @@ namespace Pelretix.Ts.Core
 		{
 			lock (this)
 			{
-				if (suspended || Program == null || current == null)
+				// Steps of a progression that is not current yet, while one loads, run nothing.
+				if (suspended || Program == null || Program.Progression == null || Program.Progression.Step != current)
 					return;
 
 				if (Program.GetParameter(ParameterTypes.Space) != connectedLayout)

@@ -358,13 +358,20 @@ namespace Pelretix.Ts.Core
             // The hint is shown once per editor instance.
             if (!onMessageShown)
             {
-                tsToolTip.Show(
-                    "Click on any cell to play",
-                    this,
-                    300, 200,
-                    7000);
                 onMessageShown = true;
-
+                // Mono's ToolTip.Show needs a top-level Form, which an editor embedded only
+                // through its window handle does not have; the hint is then left out.
+                try
+                {
+                    tsToolTip.Show(
+                        "Click on any cell to play",
+                        this,
+                        300, 200,
+                        7000);
+                }
+                catch (NullReferenceException)
+                {
+                }
             }
         }
 

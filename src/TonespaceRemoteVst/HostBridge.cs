@@ -26,7 +26,7 @@ namespace TonespaceRemoteVst
 		/// </summary>
 		public unsafe virtual void SetHostParameterValue(int p0, float value)
 		{
-			Module1.rk(vstPlugin,p0,value);
+			Module1.SetHostParameterValue(vstPlugin,p0,value);
 		}
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace TonespaceRemoteVst
 		/// </summary>
 		public unsafe virtual void SetHostParameterValue(int p0, float value, string displayValue)
 		{
-			Module1.rl(vstPlugin,p0,value,displayValue);
+			Module1.SetHostParameterValue(vstPlugin,p0,value,displayValue);
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace TonespaceRemoteVst
 		/// </summary>
 		public unsafe virtual void UpdateHostDisplay()
 		{
-			Module1.rm(vstPlugin);
+			Module1.UpdateHostDisplay(vstPlugin);
 		}
 	}
 
