@@ -10,26 +10,14 @@ namespace Pelretix.Ts.Core
     public static class GraphicsHelper
     {
         /// <summary>
-        /// The screen's horizontal DPI over 96, e.g. 1.25 at 120 DPI; 1 when the screen cannot be
-        /// read.
+        /// The screen's horizontal DPI over 96, e.g. 1.25 at 120 DPI.
         /// </summary>
         public static double GetDpiScale()
         {
-            try
+            using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
             {
-                using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
-                {
-                    if (g.DpiX > 0)
-                    {
-                        return g.DpiX / 96.0;
-                    }
-                }
+                return g.DpiX / 96.0;
             }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Debug.WriteLine(String.Format("GraphicsHelper.GetDpiScale(): Cannot read the screen [{0}]", ex.Message));
-            }
-            return 1.0;
         }
 
         /// <summary>
@@ -37,11 +25,6 @@ namespace Pelretix.Ts.Core
         /// </summary>
         public static void DrawRoundedRectangle(Graphics g, Pen pen, float x, float y, float width, float height, float radius)
         {
-            if (radius <= 0)
-            {
-                g.DrawRectangle(pen, x, y, width, height);
-                return;
-            }
             float diameter = radius * 2;
             using (GraphicsPath path = new GraphicsPath())
             {

@@ -16,10 +16,10 @@ namespace Pelretix.Ts.Core
         {
             values = new List<TsParameterValue>();
             // The grid of thirds comes first and is the default layout.
-            values.Add(new TsParameterValue(this, 0, "Thirds", "Major thirds right, minor thirds up", "", new object[] { 4, 3, 24 }));
-            values.Add(new TsParameterValue(this, 0, "Fifths", "Fifths right, major thirds up", "", new object[] { 7, 4, 12 }));
-            values.Add(new TsParameterValue(this, 0, "Fourths", "Semitones right, fourths up", "", new object[] { 1, 5, 36 }));
-            values.Add(new TsParameterValue(this, 0, "Whole", "Whole tones right, fourths up", "", new object[] { 2, 5, 36 }));
+            values.Add(new TsParameterValue(this, 0, "Thirds", "Thirds grid", "", new object[] { 4, 3, 24 }));
+            values.Add(new TsParameterValue(this, 0, "Fifths", "Fifths grid", "", new object[] { 7, 4, 12 }));
+            values.Add(new TsParameterValue(this, 0, "Fourths", "Fourths grid", "", new object[] { 1, 5, 36 }));
+            values.Add(new TsParameterValue(this, 0, "Whole", "Whole tone grid", "", new object[] { 2, 5, 36 }));
 
             InitializeValues();
             InitializeIndexes();
