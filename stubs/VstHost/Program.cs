@@ -219,6 +219,8 @@ namespace TonespaceRemoteVst
             try
             {
                 plugin.SetTimeInfo(SamplePos, Tempo, Numerator, Denominator, PpqPos, playing);
+                // The host's idle call: the editor redraws, showing the new position.
+                plugin.Ping();
             }
             catch (Exception x)
             {
