@@ -9,14 +9,13 @@ namespace TsCore
     public static class Core
     {
         /// <summary>
-        /// Name and version of this library; full gives all four version parts (1.0.0.0), otherwise
-        /// only major.minor (1.0).
+        /// Version of this library, short enough for line 1 of the About heading; full gives all
+        /// four version parts (1.0.0.0), otherwise only major.minor (1.0).
         /// </summary>
         public static string CoreInfo(bool full)
         {
-            AssemblyName name = typeof(Core).Assembly.GetName();
-            string version = full ? name.Version.ToString() : name.Version.ToString(2);
-            return String.Format("{0} {1}", name.Name, version);
+            Version version = typeof(Core).Assembly.GetName().Version;
+            return full ? version.ToString() : version.ToString(2);
         }
 
         /// <summary>
