@@ -64,8 +64,8 @@ namespace Pelretix.Ts.Core
 		}
 
 	    /// <summary>
-	    /// With no tiles the bounds stay inverted (X1 = MaxValue, X2 = MinValue), and distance and
-	    /// centre keep their old values.
+	    /// With no tiles the bounds stay inverted (X1 = MaxValue, X2 = MinValue), the distance is
+	    /// MaxValue and the centre keeps its old value.
 	    /// </summary>
 	    public void UpdateBounds()
 	    {
@@ -73,6 +73,7 @@ namespace Pelretix.Ts.Core
 	        bounds.Y1 = Double.MaxValue;
 	        bounds.X2 = Double.MinValue;
 	        bounds.Y2 = Double.MinValue;
+	        distanceToOrigin = Double.MaxValue;
 
 	        foreach (TsTile tile in Tiles)
 	        {
@@ -86,9 +87,7 @@ namespace Pelretix.Ts.Core
 	            if (tile.Bounds.Y2 > bounds.Y2)
 	                bounds.Y2 = tile.Bounds.Y2;
 
-	            // This is reset on every pass, so the result is the last tile's distance, not the
-	            // smallest.
-	            distanceToOrigin = Double.MaxValue;
+	            // The smallest tile distance wins.
 	            if (tile.DistanceToOrigin < distanceToOrigin)
 	                distanceToOrigin = tile.DistanceToOrigin;
 

@@ -75,7 +75,7 @@ namespace Pelretix.Ts.Core
             else
                 distY = Y - y - 1;
             double distance = Math.Sqrt(distX * distX + distY * distY);
-            if (distance <= _radius)
+            if (distance < _radius)
                 return true;
             return false;
         }

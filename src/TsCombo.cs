@@ -273,6 +273,8 @@ namespace Pelretix.Ts.Core
             {
                 components.Dispose();
             }
+            if (disposing)
+                toolTip.Dispose();
             base.Dispose(disposing);
         }
 

@@ -347,6 +347,7 @@ namespace Pelretix.Ts.Core
             dashRight.Synchronize();
             dashBottomF.Synchronize();
             dashBottomE.Synchronize();
+            dashBottomD.Synchronize();
             spaceView.Redraw(doFullInvalidate);
             pianoView.Redraw(doFullInvalidate);
 
@@ -494,6 +495,7 @@ namespace Pelretix.Ts.Core
                 {
                     components.Dispose();
                 }
+                tsToolTip.Dispose();
             }
 
             base.Dispose(disposing);

@@ -45,7 +45,7 @@ namespace Pelretix.Ts.Core
 
         public int StartPitchClass 
         {
-            // Can be -1 or 12 at the edges, e.g. Cb gives -1; callers reduce it with % 12.
+            // Can be -1 or 12 at the edges, e.g. Cb gives -1; callers add 12 and reduce it with % 12.
             get { return whiteKeyPitchClass + sign; }
         }
     }

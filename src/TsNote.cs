@@ -91,9 +91,9 @@ namespace Pelretix.Ts.Core
                     {
                         foreach (int interval in scale.Intervals)
                         {
-                            // The sum is reduced mod 12; a -1 start pitch class is not brought up
-                            // first.
-                            if (pc == ((interval + key.StartPitchClass) % (int)NUMNOTES))
+                            // The sum is brought up by 12 before it is reduced, so a -1 start
+                            // pitch class gives 11.
+                            if (pc == ((interval + key.StartPitchClass + NUMNOTES) % (int)NUMNOTES))
                                 inscalekeys[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc] = true;
                         }
                     }
@@ -141,7 +141,7 @@ namespace Pelretix.Ts.Core
                             // Chromatic scale.
                             foreach (int interval in scale.Intervals)
                             {
-                                int pc = (key.StartPitchClass + interval) % (int)NUMNOTES;
+                                int pc = (key.StartPitchClass + interval + NUMNOTES) % (int)NUMNOTES;
                                 try
                                 {
                                     // Use the sharp key name.
@@ -162,9 +162,8 @@ namespace Pelretix.Ts.Core
                             else if (key.Sign == 1)
                                 root += "#";
 
-                            // A flat start such as Cb (-1) gives -1 here, and that index falls
-                            // into the previous key's slot.
-                            int pc = key.StartPitchClass % NUMNOTES;
+                            // A flat start such as Cb (-1) is brought up to 11 here.
+                            int pc = (key.StartPitchClass + NUMNOTES) % NUMNOTES;
                             names[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc] = root;
                             // allNoteNames runs in fifths order, so positions measure how far
                             // apart two spellings are on the circle of fifths.
@@ -256,7 +255,7 @@ namespace Pelretix.Ts.Core
 
             foreach (int interval in scale.Intervals)
             {
-                int check = (interval + startPC) % (int)NUMNOTES;
+                int check = (interval + startPC + NUMNOTES) % (int)NUMNOTES;
 
                 if (pc == check)
                 {

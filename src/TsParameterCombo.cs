@@ -378,6 +378,8 @@ namespace Pelretix.Ts.Core
             {
                 this.components.Dispose();
             }
+            if (disposing)
+                this.toolTip.Dispose();
             base.Dispose(disposing);
         }
 

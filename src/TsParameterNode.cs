@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 
@@ -293,7 +294,8 @@ namespace Pelretix.Ts.Core
 					UpdateLocalDependencies(i);
 					CalculatedDependencies[i] = parameter;
 
-					parameter.Domain.ValueTimeStamp = DateTime.Now;
+					if (parameter != null)
+						parameter.Domain.ValueTimeStamp = DateTime.Now;
 				}
 			}
 		}
@@ -469,6 +471,10 @@ namespace Pelretix.Ts.Core
 
 						xr.ReadEndElement();
 					}
+					else
+					{
+						xr.ReadOuterXml();
+					}
 				}
 
 				xr.ReadEndElement();
@@ -522,7 +528,7 @@ namespace Pelretix.Ts.Core
 						}
 						else
 						{
-							stringBuilder.Append(parameterValue.Value);
+							stringBuilder.Append(parameterValue.Value.ToString(CultureInfo.InvariantCulture));
 						}
 
 						stringBuilder.Append("</va>");
@@ -556,11 +562,15 @@ namespace Pelretix.Ts.Core
 
 			SetAllDomainsToLocal();
 
-			// If parsing throws, RestoreDomainSnapshot is skipped and the domains stay in the
-			// forced state.
-			SetParametersXml(xr, false, "prs");
-
-			RestoreDomainSnapshot(domainSnapshot);
+			// The flags are restored even when parsing throws.
+			try
+			{
+				SetParametersXml(xr, false, "prs");
+			}
+			finally
+			{
+				RestoreDomainSnapshot(domainSnapshot);
+			}
 		}
 
 		public virtual void SetChildOverrideParametersXml(XmlTextReader xr)
@@ -571,9 +581,14 @@ namespace Pelretix.Ts.Core
 			// restored.
 			SetAllDomainsToGlobal();
 
-			SetParametersXml(xr, true, "prso");
-
-			RestoreDomainSnapshot(domainSnapshot);
+			try
+			{
+				SetParametersXml(xr, true, "prso");
+			}
+			finally
+			{
+				RestoreDomainSnapshot(domainSnapshot);
+			}
 		}
 
 		public virtual void SetParametersXml(XmlTextReader xr, bool overrides, string tag)
@@ -647,13 +662,16 @@ namespace Pelretix.Ts.Core
 						}
 						else
 						{
-							// float.Parse uses the current culture, and GetParametersXml wrote the
-							// value with the current culture too, so a file may not load the same
-							// way under another locale.
-							SetParameter(id, float.Parse(value), false, true);
+							// Written and read in the invariant culture, so a file loads the same
+							// way under any locale.
+							SetParameter(id, float.Parse(value, CultureInfo.InvariantCulture), false, true);
 						}
 
 						xr.ReadEndElement();
+					}
+					else
+					{
+						xr.ReadOuterXml();
 					}
 				}
 

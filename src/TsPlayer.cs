@@ -49,6 +49,7 @@ namespace Pelretix.Ts.Core
 
 		public TsPlayer(TsController controller, string name, Brush brush) : this(controller, name)
 		{
+			this.brush.Dispose();
 			this.brush = brush;
 		}
 
@@ -173,7 +174,7 @@ namespace Pelretix.Ts.Core
 
 				foreach (TsPlayerSpace playerSpace in playerSpaces)
 				{
-					if (playerSpace != focusPlayerSpace)
+					if (playerSpace != focusPlayerSpace && !playerSpace.Disconnected)
 					{
 						playerSpace.ClearSelected(true);
 					}

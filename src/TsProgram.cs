@@ -142,7 +142,7 @@ namespace Pelretix.Ts.Core
 			sb.Append(this._index);
 			sb.Append("</id>");
 			sb.Append("<nm>");
-			sb.Append(this.Name);
+			sb.Append(System.Security.SecurityElement.Escape(this.Name));
 			sb.Append("</nm>");
 			sb.Append(GetGlobalParameterSettingsXml());
 			sb.Append(GetLocalParametersXml());

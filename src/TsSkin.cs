@@ -416,6 +416,10 @@ namespace Pelretix.Ts.Core
             int x = DownOffsetX,
                 y = DownOffsetY;
 
+            // The brushes of the previous size are released before they are replaced.
+            foreach (Brush brush in new Brush[] { BrushTopBorder, BrushTopBorderDown, BrushBottomBorder, BrushBottomBorderDown, BrushLeftBorder, BrushLeftBorderDown, BrushRightBorder, BrushRightBorderDown })
+                if (brush != null) brush.Dispose();
+
             BrushTopBorder = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(0, HeightTopBorder+1), BevelDarkColor, BackColor);
             // Pressed variant of the top gradient, shifted by DownOffsetX/Y so it follows the
             // offset content.

@@ -241,6 +241,7 @@ namespace Pelretix.Ts.Core
                             OnPaintCell(c, g);
                     }
                 }
+                OnPaintOverlay(args);
             }
         }
 
@@ -738,6 +739,8 @@ namespace Pelretix.Ts.Core
         /// </summary>
         protected virtual void ResizeEventHandler(object sender, EventArgs ea)
         {
+            if (m_fontForCellLabel != null) m_fontForCellLabel.Dispose();
+            if (m_fontForCellSubscript != null) m_fontForCellSubscript.Dispose();
             m_fontForCellLabel = null;
             m_fontForCellSubscript = null;
             Redraw();

@@ -18,9 +18,8 @@ namespace Pelretix.Ts.Core
             values = new List<TsParameterValue>();
 
 
-            // The loop covers 1 to 128, so the value 0 is not offered and 128 is one above the
-            // MIDI velocity maximum of 127.
-            for (int i = 1; i <= 128; i++)
+            // The loop covers 1 to 127, the MIDI velocities; 0 is not offered.
+            for (int i = 1; i <= 127; i++)
             {
                 string idx = i.ToString();
 

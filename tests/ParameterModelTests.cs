@@ -25,12 +25,15 @@ namespace Pelretix.Ts.Core.Tests
             TestHost.Set(controller, ParameterTypes.Scale, TestHost.Value(d.Scale, "Minor"));
             TestHost.Set(controller, ParameterTypes.Key, TestHost.Value(d.Key, "Eb"));
             TestHost.Set(controller, ParameterTypes.Chord, TestHost.Value(d.Chord, "Min7"));
+            program.Name = "Rock & Roll <1>";
             string xml = program.GetXml();
 
             controller.SetProgram(1);
-            controller.Program.SetXml(xml);
+            // Elements that are not parameter entries are passed over.
+            controller.Program.SetXml(xml.Replace("<prsg>", "<prsg><extra/>").Replace("<prs>", "<prs><extra/>"));
 
             TsProgression loaded = controller.Program.Progression;
+            Assert.Equal("Rock & Roll <1>", controller.Program.Name);
             Assert.Equal(2, loaded.Steps.Count);
             Assert.Equal("Major", loaded.Steps[0].GetLocalParameter((int)ParameterTypes.Scale).DisplayValue);
             Assert.Equal("D", loaded.Steps[0].GetLocalParameter((int)ParameterTypes.Key).DisplayValue);

@@ -139,6 +139,7 @@ namespace Pelretix.Ts.Core.Tests
             TestHost.Set(controller, ParameterTypes.StepIndex, d.StepIndex.Values[1]);
             TestHost.Set(controller, ParameterTypes.StepEnterAction, d.StepEnterAction.TriggerChordAtDegree);
             TestHost.Set(controller, ParameterTypes.StepDegree, d.StepDegree.Values[4 * 12 + 4]);
+            TestHost.Set(controller, ParameterTypes.StepVelocity, d.StepVelocity.Values.Last());
             TestHost.Set(controller, ParameterTypes.StepIndex, d.StepIndex.Values[0]);
             host.Clear();
 
@@ -146,6 +147,7 @@ namespace Pelretix.Ts.Core.Tests
             controller.SetParameterValue((int)ParameterTypes.StepIndex, d.StepIndex.Values[1].Value);
             Assert.Equal(1, controller.Program.Progression.StepIndex);
             Assert.Equal(new[] { 64, 68, 71 }, host.Notes(NoteOn));
+            Assert.All(host.Midi, m => Assert.Equal(127, m[3]));
             Assert.DoesNotContain(host.Parameters, p => p.Key == (int)ParameterTypes.StepIndex);
         }
     }

@@ -30,6 +30,37 @@ namespace Pelretix.Ts.Core.Tests
         }
 
         [Fact]
+        public void CellIsAsNearAsItsNearestTileAndCircleEndsAtItsBounds()
+        {
+            TsCircleTile near = new TsCircleTile(10, 10, 5);
+            TsCell cell = new TsCell(new System.Collections.Generic.List<TsTile> { near, new TsCircleTile(100, 100, 5) }, 60);
+            Assert.Equal(near.DistanceToOrigin, cell.DistanceToOrigin);
+
+            // Centre 10, radius 5: the bounds run from 5 to 14.
+            Assert.True(near.Contains(5, 10) && near.Contains(14, 10));
+            Assert.False(near.Contains(4, 10) || near.Contains(15, 10));
+        }
+
+        [Fact]
+        public void SelectingSelectsTheChordWhileTheOtherSpaceIsDisconnected()
+        {
+            TsPlayer player = new TsPlayer(null, "test");
+            player.MatrixPlayerSpace.Space = TsSpace.CreatePiano(null);
+
+            player.Select(60, Chord("Maj"), true);
+            Assert.Equal(new[] { 60, 64, 67 }, player.SelectedNotes.ToArray());
+        }
+
+        [Fact]
+        public void KeyStartingBelowCFindsItsTonicOnB()
+        {
+            TsScale major = TsNote.Scales.First(s => s.ScaleParameter.DisplayValue == "Major");
+            TsKey cFlat = new TsKey(0, 0, -1);
+            Assert.Equal("I", TsNote.PitchClassToDegree(11, major, cFlat));
+            Assert.Equal("II", TsNote.PitchClassToDegree(1, major, cFlat));
+        }
+
+        [Fact]
         public void MatrixCellForNoteAndCellAtAgreeAndMissingChordNotesAreLeftOut()
         {
             TsSpaceParameterDomain layouts = new TsSpaceParameterDomain(null);
