@@ -13,12 +13,12 @@ namespace Pelretix.Ts.Core
         /// Called by the plugin to send a MIDI event to the host, optionally delayed by delaySecs
         /// seconds.
         /// </summary>
-        void SendMidiToHost(int iProgramName, int p1, int p2, int p3, int endMidiToHost, int p5, float delaySecs);
+        void SendMidiToHost(int channel, int command, int data1, int data2, int blockAddress, int deltaFrames, float delaySecs);
         /// <summary>
         /// Pushes a parameter change back to the host so its automation and display stay in step.
         /// </summary>
-        void SetHostParameterValue(int p0, float value);
-        void SetHostParameterValue(int p0, float value, string displayValue);
+        void SetHostParameterValue(int index, float value);
+        void SetHostParameterValue(int index, float value, string displayValue);
         void UpdateHostDisplay();
     }
 
@@ -30,7 +30,7 @@ namespace Pelretix.Ts.Core
         /// <summary>
         /// Fills in the editor window position and size through the ref arguments.
         /// </summary>
-        void GetEditorWindowPos(ref int p0, ref int p1, ref int p2, ref int Window);
+        void GetEditorWindowPos(ref int x, ref int y, ref int width, ref int height);
         void OpenEditor(IntPtr vstWin);
         void CloseEditor();
         void SetHost(IHost host);
@@ -38,29 +38,29 @@ namespace Pelretix.Ts.Core
         /// <summary>
         /// Delivers MIDI from the host to the plugin; mode selects how the plugin handles it.
         /// </summary>
-        void SendMidiToPlugin(int iProgramName, int p1, int p2, int p3, int endMidiToHost, int p5, int mode);
-        void SetProgram(int p0);
+        void SendMidiToPlugin(int channel, int command, int data1, int data2, int blockAddress, int deltaFrames, int mode);
+        void SetProgram(int index);
         int GetProgram();
-        void SetParameterValue(int p0, float value);
-        float GetParameterValue(int p0);
-        float GetParameterValue(int p0, out string displayValue);
-        string GetParameterDisplayValue(int p0);
-        string GetParameterLabel(int p0);
-        string GetParameterName(int p0);
+        void SetParameterValue(int index, float value);
+        float GetParameterValue(int index);
+        float GetParameterValue(int index, out string displayValue);
+        string GetParameterDisplayValue(int index);
+        string GetParameterLabel(int index);
+        string GetParameterName(int index);
         string GetProgramName();
-        string GetProgramNameIndexed(int p0, int p1);
-        void SetProgramName(string p0);
+        string GetProgramNameIndexed(int category, int index);
+        void SetProgramName(string name);
         /// <summary>
         /// Restores plugin state from the XML chunk produced by GetChunk; the return value reports
         /// whether it was accepted.
         /// </summary>
-        bool SetChunk(string xml, bool p1);
-        string GetChunk(bool p0);
+        bool SetChunk(string xml, bool isPreset);
+        string GetChunk(bool isPreset);
         /// <summary>
         /// Passes the host transport position, time signature and play state to the plugin for
         /// tempo-synced behaviour.
         /// </summary>
-        void SetTimeInfo(long endMidiToHost, double p1, int numerator, int denominator, double ppqPos, bool transportPlaying); 
+        void SetTimeInfo(long samplePosition, double tempo, int numerator, int denominator, double ppqPosition, bool transportPlaying); 
         void Ping();
     }
 

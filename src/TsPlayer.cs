@@ -120,44 +120,44 @@ namespace Pelretix.Ts.Core
 			FocusPlayerSpace.Select(note, chord, silent, false);
 		}
 
-		public void Play(int note, TsChord chord, int velocity, int endMidiToHost, int channel)
+		public void Play(int note, TsChord chord, int velocity, int blockAddress, int channel)
 		{
-			Play(note, chord, velocity, endMidiToHost, channel, false);
+			Play(note, chord, velocity, blockAddress, channel, false);
 		}
 
-		public void Play(int note, TsChord chord, int velocity, int endMidiToHost, int channel, bool silent)
+		public void Play(int note, TsChord chord, int velocity, int blockAddress, int channel, bool silent)
 		{
 			// Playing a chord first releases everything already sounding; a single note is added
 			// on top of what plays.
 			if (chord != null)
 			{
-				Mute(endMidiToHost, channel, silent);
+				Mute(blockAddress, channel, silent);
 			}
-			FocusPlayerSpace.Play(note, chord, velocity, endMidiToHost, channel, silent, false);
+			FocusPlayerSpace.Play(note, chord, velocity, blockAddress, channel, silent, false);
 		}
 
-		public void Mute(int endMidiToHost, int channel)
+		public void Mute(int blockAddress, int channel)
 		{
-			Mute(endMidiToHost, channel, false);
+			Mute(blockAddress, channel, false);
 		}
 
-		public void Mute(int endMidiToHost, int channel, bool silent)
+		public void Mute(int blockAddress, int channel, bool silent)
 		{
-			FocusPlayerSpace.Mute(endMidiToHost, channel, silent, false);
+			FocusPlayerSpace.Mute(blockAddress, channel, silent, false);
 		}
 		
-		public void Mute(int note, TsChord chord, int endMidiToHost, int channel)
+		public void Mute(int note, TsChord chord, int blockAddress, int channel)
 		{
-			Mute(note, chord, endMidiToHost, channel, false);
+			Mute(note, chord, blockAddress, channel, false);
 		}
 
-		public void Mute(int note, TsChord chord, int endMidiToHost, int channel, bool silent)
+		public void Mute(int note, TsChord chord, int blockAddress, int channel, bool silent)
 		{
 			// With a chord, the mute is passed on only when its root matches the playing root; a
 			// note-only mute is always passed on.
 			if (note == PlayingRootNote || chord == null)
 			{
-				FocusPlayerSpace.Mute(note, chord, endMidiToHost, channel, silent, false);
+				FocusPlayerSpace.Mute(note, chord, blockAddress, channel, silent, false);
 			}
 		}
 
@@ -204,7 +204,7 @@ namespace Pelretix.Ts.Core
 			}
 		}
 
-		public void OnPlay(int root, TsChord chord, int velocity, int endMidiToHost, int channel, bool silent, bool slave, List<int> notes)
+		public void OnPlay(int root, TsChord chord, int velocity, int blockAddress, int channel, bool silent, bool slave, List<int> notes)
 		{
 			if (!slave)
 			{
@@ -222,7 +222,7 @@ namespace Pelretix.Ts.Core
 					// delay stays 0, so all notes of a chord start together.
 					foreach (int pitch in notes)
 					{
-						Controller.MidiDevice.NoteOn(0, pitch, velocity, endMidiToHost, channel, delay);
+						Controller.MidiDevice.NoteOn(0, pitch, velocity, blockAddress, channel, delay);
 					}
 				}
 
@@ -230,13 +230,13 @@ namespace Pelretix.Ts.Core
 				{
 					if (playerSpace != focusPlayerSpace)
 					{
-						playerSpace.Play(root, chord, velocity, endMidiToHost, channel, true, true);
+						playerSpace.Play(root, chord, velocity, blockAddress, channel, true, true);
 					}
 				}
 			}
 		}
 
-		public void OnMute(int root, TsChord chord, int endMidiToHost, int channel, bool silent, bool slave, List<int> notes)
+		public void OnMute(int root, TsChord chord, int blockAddress, int channel, bool silent, bool slave, List<int> notes)
 		{
 			if (!slave)
 			{
@@ -255,7 +255,7 @@ namespace Pelretix.Ts.Core
 				{
 					foreach (int pitch in notes)
 					{
-						Controller.MidiDevice.NoteOff(0, pitch, endMidiToHost, channel, 0f); 
+						Controller.MidiDevice.NoteOff(0, pitch, blockAddress, channel, 0f); 
 					}
 				}
 
@@ -263,13 +263,13 @@ namespace Pelretix.Ts.Core
 				{
 					if (playerSpace != focusPlayerSpace)
 					{
-						playerSpace.Mute(root, chord, endMidiToHost, channel, true, true);
+						playerSpace.Mute(root, chord, blockAddress, channel, true, true);
 					}
 				}
 			}
 		}
 
-		public void OnMute(int endMidiToHost, int channel, bool silent, bool slave, List<int> notes)
+		public void OnMute(int blockAddress, int channel, bool silent, bool slave, List<int> notes)
 		{
 			if (!slave)
 			{
@@ -283,7 +283,7 @@ namespace Pelretix.Ts.Core
 				{
 					foreach (int pitch in notes)
 					{
-						Controller.MidiDevice.NoteOff(0, pitch, endMidiToHost, channel, 0f);
+						Controller.MidiDevice.NoteOff(0, pitch, blockAddress, channel, 0f);
 					}
 				}
 
@@ -291,7 +291,7 @@ namespace Pelretix.Ts.Core
 				{
 					if (playerSpace != focusPlayerSpace)
 					{
-						playerSpace.Mute(endMidiToHost, channel, true, true);
+						playerSpace.Mute(blockAddress, channel, true, true);
 					}
 				}
 			}
@@ -315,7 +315,7 @@ namespace Pelretix.Ts.Core
 			playingChord = null;
 		}
 
-		public void ReplayNotes(int endMidiToHost, int channel, bool silent)
+		public void ReplayNotes(int blockAddress, int channel, bool silent)
 		{
 			List<int> notes = new List<int>();
 			
@@ -323,19 +323,19 @@ namespace Pelretix.Ts.Core
 			// list.
 			notes.AddRange(playing);
 
-			Mute(endMidiToHost, channel, silent);
+			Mute(blockAddress, channel, silent);
 
 			foreach (int note in notes)
 			{
 				// Each note is replayed alone at velocity 100, so the original velocity and chord
 				// are not kept.
-				FocusPlayerSpace.Play(note, null, 100, endMidiToHost, channel, silent, false);
+				FocusPlayerSpace.Play(note, null, 100, blockAddress, channel, silent, false);
 			}
 		}
 
 		public void RefreshPlayerSpaces()
 		{
-			// Replays silently with -1 for the host flag and the channel, which only rebuilds the
+			// Replays silently with -1 for the block address and the channel, which only rebuilds the
 			// space state without sending MIDI.
 			ReplayNotes(-1, -1, true);
 		}

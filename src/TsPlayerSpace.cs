@@ -103,7 +103,7 @@ namespace Pelretix.Ts.Core
 			if (root != null)
 			{
 				_selectedRoot = root;
-				List<int> midi = new List<int>();
+				List<int> notes = new List<int>();
 				
 				// The list is replaced, not refilled, so a list handed out earlier through
 				// SelectedCells no longer tracks the selection.
@@ -116,10 +116,10 @@ namespace Pelretix.Ts.Core
 				
 				foreach (TsCell cell in _selectedCells)
 				{
-					midi.Add(cell.Note);
+					notes.Add(cell.Note);
 				}
 				
-				this.Player.OnSelect(root.Note, chord, silent, slave, midi);
+				this.Player.OnSelect(root.Note, chord, silent, slave, notes);
 			}
 		}
 		
@@ -138,7 +138,7 @@ namespace Pelretix.Ts.Core
 		/// Playing adds to the playing cells, so several chords can sound at once; a cell shared by
 		/// two chords appears twice in the list.
 		/// </summary>
-		public void Play(TsCell root, TsChord chord, int velocity, int endMidiToHost, int c, bool silent, bool slave)
+		public void Play(TsCell root, TsChord chord, int velocity, int blockAddress, int channel, bool silent, bool slave)
 		{
 			if (Disconnected) { return; }
 			
@@ -146,7 +146,7 @@ namespace Pelretix.Ts.Core
 			{
                 _playingRoot = root;
 				List<TsCell> cells;
-				List<int> midi = new List<int>();
+				List<int> notes = new List<int>();
                 
                 cells = Space.GetChordCells(root, chord, false);
                 _playingCells.AddRange(cells);
@@ -158,32 +158,32 @@ namespace Pelretix.Ts.Core
 				
 				foreach (TsCell cell in cells)
 				{
-					midi.Add(cell.Note);
+					notes.Add(cell.Note);
 				}
 				
-				this.Player.OnPlay(root.Note, chord, velocity, endMidiToHost, c, silent, slave, midi);
+				this.Player.OnPlay(root.Note, chord, velocity, blockAddress, channel, silent, slave, notes);
 			}
 		}
 		
-		public void Play(int note, TsChord chord, int velocity, int endMidiToHost, int c, bool silent, bool slave)
+		public void Play(int note, TsChord chord, int velocity, int blockAddress, int channel, bool silent, bool slave)
 		{
 			if (Disconnected) { return; }
 			
 			TsCell cell = Space.GetCellForMidiNote(note);
 			if (cell != null)
 			{
-				Play(cell, chord, velocity, endMidiToHost, c, silent, slave);
+				Play(cell, chord, velocity, blockAddress, channel, silent, slave);
 			}
 		}
 		
-		public void Mute(TsCell root, TsChord chord, int endMidiToHost, int c, bool silent, bool slave)
+		public void Mute(TsCell root, TsChord chord, int blockAddress, int channel, bool silent, bool slave)
 		{
 			if (Disconnected) { return; }
 			
 			if (root != null)
 			{
 				List<TsCell> cells;
-				List<int> midi = new List<int>();
+				List<int> notes = new List<int>();
 				
 				cells = Space.GetChordCells(root, chord, false);
 				
@@ -192,7 +192,7 @@ namespace Pelretix.Ts.Core
                     // Remove drops only the first match, so a cell played by two chords stays lit
                     // until both are muted.
                     _playingCells.Remove(cell);
-					midi.Add(cell.Note);
+					notes.Add(cell.Note);
 				}
 				
 				foreach (TsSpaceView view in Space.Views)
@@ -200,35 +200,35 @@ namespace Pelretix.Ts.Core
 					view.AddCellsToNextClipRegion(cells);
 				}
 				
-				this.Player.OnMute(root.Note, chord, endMidiToHost, c, silent, slave, midi);
+				this.Player.OnMute(root.Note, chord, blockAddress, channel, silent, slave, notes);
 				
 				// The playing root is cleared even when other chords are still playing.
 				_playingRoot = null;
 			}
 		}
 		
-		public void Mute(int note, TsChord chord, int endMidiToHost, int c, bool silent, bool slave)
+		public void Mute(int note, TsChord chord, int blockAddress, int channel, bool silent, bool slave)
 		{
 			if (Disconnected) { return; }
 			
 			TsCell cell = Space.GetCellForMidiNote(note);
 			if (cell != null)
 			{
-				Mute(cell, chord, endMidiToHost, c, silent, slave);
+				Mute(cell, chord, blockAddress, channel, silent, slave);
 			}
 		}
 		
 		/// <summary>
 		/// Mutes everything that is playing, whatever chord started it.
 		/// </summary>
-		public void Mute(int endMidiToHost, int c, bool silent, bool slave)
+		public void Mute(int blockAddress, int channel, bool silent, bool slave)
 		{
 			if (Disconnected) { return; }
 		
-            List<int> midi = new List<int>();
+            List<int> notes = new List<int>();
 			foreach (TsCell cell in _playingCells)
 			{
-				midi.Add(cell.Note);
+				notes.Add(cell.Note);
 			}
 			
 			foreach (TsSpaceView view in Space.Views)
@@ -242,7 +242,7 @@ namespace Pelretix.Ts.Core
 			
 			this._playingRoot = null;
 			
-			this.Player.OnMute(endMidiToHost, c, silent, slave, midi);
+			this.Player.OnMute(blockAddress, channel, silent, slave, notes);
 		}
 		
 		public void ClearSelected()

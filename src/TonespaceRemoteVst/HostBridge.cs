@@ -16,26 +16,26 @@ namespace TonespaceRemoteVst
 		/// <summary>
 		/// Passes all MIDI fields and the delay through unchanged to the native plugin.
 		/// </summary>
-		public unsafe virtual void SendMidiToHost(int  iEffectName,  int p1, int p2, int p3,  int p4,  int p5, float delaySecs)
+		public unsafe virtual void SendMidiToHost(int  channel,  int command, int data1, int data2,  int blockAddress,  int deltaFrames, float delaySecs)
 		{
-			Module1.rj(vstPlugin,iEffectName,p1,p2,p3,p4,p5,delaySecs);
+			Module1.rj(vstPlugin,channel,command,data1,data2,blockAddress,deltaFrames,delaySecs);
 		}
 
 		/// <summary>
 		/// Passes the parameter index and its new value through unchanged to the native plugin.
 		/// </summary>
-		public unsafe virtual void SetHostParameterValue(int p0, float value)
+		public unsafe virtual void SetHostParameterValue(int index, float value)
 		{
-			Module1.SetHostParameterValue(vstPlugin,p0,value);
+			Module1.SetHostParameterValue(vstPlugin,index,value);
 		}
 
 		/// <summary>
 		/// Passes the parameter index, its new value and its display text through unchanged to the
 		/// native plugin.
 		/// </summary>
-		public unsafe virtual void SetHostParameterValue(int p0, float value, string displayValue)
+		public unsafe virtual void SetHostParameterValue(int index, float value, string displayValue)
 		{
-			Module1.SetHostParameterValue(vstPlugin,p0,value,displayValue);
+			Module1.SetHostParameterValue(vstPlugin,index,value,displayValue);
 		}
 
 		/// <summary>
