@@ -46,8 +46,8 @@ namespace Pelretix.Ts.Core
                 {
                     if (i != j) // exclude combinations such as Note/Note etc
                     {
-                        CellLabelType t1 = (CellLabelType)i;
-                        CellLabelType t2 = (CellLabelType)j;
+                        CellLabelType mainLabel = (CellLabelType)i;
+                        CellLabelType subLabel = (CellLabelType)j;
 
                         name = labels[i] + "/" + labels[j];
                         // Short names are capped at 8 characters. With the current labels the
@@ -64,7 +64,7 @@ namespace Pelretix.Ts.Core
                             name,
                             longName,
                             tip,
-                            new Object[] { t1, t2 }
+                            new Object[] { mainLabel, subLabel }
                             );
                         values.Add(v);
 

@@ -517,11 +517,11 @@ namespace Pelretix.Ts.Core
 
 		public void GetEditorWindowPos(ref int x, ref int y, ref int width, ref int height)
 		{
-			Rectangle r = TsEditor.GetDefaultWindowPos();
-			x = r.X;
-			y = r.Y;
-			width = r.Width;
-			height = r.Height;
+			Rectangle bounds = TsEditor.GetDefaultWindowPos();
+			x = bounds.X;
+			y = bounds.Y;
+			width = bounds.Width;
+			height = bounds.Height;
 		}
 
 		/// <summary>

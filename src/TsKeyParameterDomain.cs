@@ -43,9 +43,8 @@ namespace Pelretix.Ts.Core
                 // UserData holds a base semitone and an accidental shift, so the pitch class is
                 // their sum: Db is 2 + -1 = 1, the same as C#, and Fb is 5 + -1 = 4, the same as
                 // E.
-                int c1 = (int)v.UserData[0] + (int)v.UserData[1];
-                string d1 = ComputeCenterString(c1);
-                v.ToolTip = "The key of " + v.LongDisplayValue + " starts at pitch class " + d1;
+                int pitchClass = (int)v.UserData[0] + (int)v.UserData[1];
+                v.ToolTip = "The key of " + v.LongDisplayValue + " starts at pitch class " + ComputeCenterString(pitchClass);
             }
             // The first entry is C, which has pitch class 0 and is the key used when none is
             // chosen.
@@ -55,12 +54,11 @@ namespace Pelretix.Ts.Core
         /// <summary>
         /// this private method is adapted for displaying the tooltip of the selected Value of the Key dialog
         /// </summary>
-        private string ComputeCenterString(int c)
+        private string ComputeCenterString(int pitchClass)
         {
             // For C# this gives "[1]", so the tooltip reads "The key of C# starts at pitch class
             // [1]".
-            string s = "[" + c.ToString() + "]";
-            return s;
+            return "[" + pitchClass.ToString() + "]";
         }
 
         public override ParameterTypes Type

@@ -11,11 +11,11 @@ namespace Pelretix.Ts.Core
         // the parameter domain's list of parameter values.
         protected List<TsParameterValue> values;
 
-        // when the domain's list of values is changed, updVed is set to DateTime.Now
-        private DateTime updVed;
+        // when the domain's list of values is changed, domainTimeStamp is set to DateTime.Now
+        private DateTime domainTimeStamp;
 
-        // when the domain value changes, updVal is set to DateTime.Now
-        private DateTime updVal;
+        // when the domain value changes, valueTimeStamp is set to DateTime.Now
+        private DateTime valueTimeStamp;
 
         private IParameterDomainFilter filter;
 
@@ -31,8 +31,8 @@ namespace Pelretix.Ts.Core
             this.controller = controller;
 
             // we initialize the timer to now
-            updVed = DateTime.Now;
-            updVal = DateTime.Now;
+            domainTimeStamp = DateTime.Now;
+            valueTimeStamp = DateTime.Now;
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Pelretix.Ts.Core
             set
             {
                 filter = value;
-                DomainTimeStamp = DateTime.Now; // update updVed
+                DomainTimeStamp = DateTime.Now; // update domainTimeStamp
             }
         }
 
@@ -131,14 +131,14 @@ namespace Pelretix.Ts.Core
         /// <summary>
         /// Given a float, this function returns the nearest TsParameterValue
         /// </summary>
-        /// <param name="f">The float to mach to one of the TsParameterValues in our Values list</param>
+        /// <param name="number">The float to match to one of the TsParameterValues in our Values list</param>
         /// <returns>The matching TsParameterValue</returns>
-        public virtual TsParameterValue FromFloat(float f)
+        public virtual TsParameterValue FromFloat(float number)
         {
             // step through the possible values backwards,
-            // and return the first one with lower value than f
+            // and return the first one with lower value than number
             for (int i = Values.Count - 1; i > 0; i--)
-                if (f >= Values[i].Value)
+                if (number >= Values[i].Value)
                     return Values[i];
             // if nothing smaller was found, 
             // we just return the first value in our list
@@ -153,13 +153,13 @@ namespace Pelretix.Ts.Core
         /// <param name="increment">the incremental increase from one item to the next</param>
         public virtual void InitializeValues(float start, float increment)
         {
-            float f = start;
+            float value = start;
             foreach (TsParameterValue v in values)
             {
-                v.Value = f;
-                f += increment;
+                v.Value = value;
+                value += increment;
             }
-            DomainTimeStamp = DateTime.Now; // update updVed
+            DomainTimeStamp = DateTime.Now; // update domainTimeStamp
         }
         /// <summary>
         /// Spreads values evenly over [0, 1): with 4 values they become 0, 0.25, 0.5, 0.75. Calling
@@ -183,54 +183,52 @@ namespace Pelretix.Ts.Core
             {
                 v.Index = i++;
             }
-            DomainTimeStamp = DateTime.Now; // update updVed
+            DomainTimeStamp = DateTime.Now; // update domainTimeStamp
         }
 
         /// <summary>
-        /// Returns the next value after pv that passes the filter, skipping invalid ones, or null
+        /// Returns the next value after current that passes the filter, skipping invalid ones, or null
         /// at the end of the list. The filter is applied whether or not filtered is set.
         /// </summary>
-        public virtual TsParameterValue GetSuccessor(TsParameterValue pv, bool filtered)
+        public virtual TsParameterValue GetSuccessor(TsParameterValue current, bool filtered)
         {
-            int iPV = pv.Index;
-            for (int i = iPV; i < values.Count - 1; i++)
+            for (int i = current.Index; i < values.Count - 1; i++)
             {
-                TsParameterValue p = values[i + 1];
+                TsParameterValue candidate = values[i + 1];
                 if (Filter == null)
-                    return p;
-                if (Filter.IsValid(p))
-                    return p;
+                    return candidate;
+                if (Filter.IsValid(candidate))
+                    return candidate;
             }
             return null;
         }
 
         /// <summary>
-        /// Mirror of GetSuccessor walking downward; returns null when pv is first or no earlier
+        /// Mirror of GetSuccessor walking downward; returns null when current is first or no earlier
         /// value passes the filter.
         /// </summary>
-        public virtual TsParameterValue GetPredecessor(TsParameterValue pv, bool filtered)
+        public virtual TsParameterValue GetPredecessor(TsParameterValue current, bool filtered)
         {
-            int iPV = pv.Index;
-            for (int i = iPV; i > 0; i--)
+            for (int i = current.Index; i > 0; i--)
             {
-                TsParameterValue p = values[i - 1];
+                TsParameterValue candidate = values[i - 1];
                 if (Filter == null)
-                    return p;
-                if (Filter.IsValid(p))
-                    return p;
+                    return candidate;
+                if (Filter.IsValid(candidate))
+                    return candidate;
             }
             return null;
         }
 
         public virtual DateTime DomainTimeStamp
         {
-            get { return updVed; }
-            set { updVed = value; }
+            get { return domainTimeStamp; }
+            set { domainTimeStamp = value; }
         }
         public virtual DateTime ValueTimeStamp
         {
-            get { return updVal; }
-            set { updVal = value; }
+            get { return valueTimeStamp; }
+            set { valueTimeStamp = value; }
         }
     }
 }

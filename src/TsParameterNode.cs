@@ -595,7 +595,7 @@ namespace Pelretix.Ts.Core
 		{
 			int id;
 			string value;
-			string isIndexString;
+			string flagsString;
 			TsParameterValue parameter;
 
 			try
@@ -608,7 +608,7 @@ namespace Pelretix.Ts.Core
 					{
 						string idString = "";
 						value = "";
-						isIndexString = "";
+						flagsString = "";
 
 						xr.ReadStartElement("pr");
 
@@ -624,7 +624,7 @@ namespace Pelretix.Ts.Core
 							}
 							else if (xr.IsStartElement("fl"))
 							{
-								isIndexString = xr.ReadElementString("fl");
+								flagsString = xr.ReadElementString("fl");
 							}
 							else
 							{
@@ -633,18 +633,18 @@ namespace Pelretix.Ts.Core
 						}
 
 						id = int.Parse(idString);
-						long flags = long.Parse(isIndexString);
+						long flags = long.Parse(flagsString);
 
-						long isIndex = flags & 1;
+						long isIndexFlag = flags & 1;
 
-						bool isIndexBool = false;
+						bool isIndex = false;
 
 						parameter = GetParameter(id);
 
-						if (isIndex == 1)
-							isIndexBool = true;
+						if (isIndexFlag == 1)
+							isIndex = true;
 
-						if (isIndexBool)
+						if (isIndex)
 						{
 							int index = int.Parse(value);
 							TsParameterValue newValue = parameter.Domain.Values[index];

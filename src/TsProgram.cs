@@ -20,14 +20,14 @@ namespace Pelretix.Ts.Core
 		{
 			Name = name;
 		}
-        int mouseWheelParameterIndex = 4;
+        int mouseWheelParameterIndex = (int)ParameterTypes.Chord;
 
         bool[] _isGlobalList;
 
 		public TsProgram(TsController controller)
 			: base(controller)
 		{
-			this._init();
+			this.InitializeProgressions();
 			
 			// Local parameter slot 0 holds the progression index.
 			this.LocalParameters = new TsParameterValue[1];
@@ -77,7 +77,7 @@ namespace Pelretix.Ts.Core
 		/// Keeps the rule that a program always has at least one progression, so Progression is not
 		/// null after construction.
 		/// </summary>
-		private void _init()
+		private void InitializeProgressions()
 		{
 			this.Progressions = new List<TsProgression>();
 			this.Progressions.Add(new TsProgression(this.controller));
@@ -148,9 +148,9 @@ namespace Pelretix.Ts.Core
 			sb.Append(GetLocalParametersXml());
 			sb.Append(GetChildOverrideParametersXml());
 			sb.Append("<pgns>");
-			foreach (TsProgression p in this.Progressions)
+			foreach (TsProgression progression in this.Progressions)
 			{
-				sb.Append(p.GetXml());
+				sb.Append(progression.GetXml());
 			}
 			sb.Append("</pgns>");
 			sb.Append("</pgm>");
@@ -178,8 +178,7 @@ namespace Pelretix.Ts.Core
                         }
                         else if (xr.IsStartElement("nm"))
                         {
-                            string s = xr.ReadElementString("nm");
-                            Name = s;
+                            Name = xr.ReadElementString("nm");
                         }
                         else if (xr.IsStartElement("prsg"))
                         {
@@ -202,19 +201,19 @@ namespace Pelretix.Ts.Core
                             int index = 0;
                             while (xr.IsStartElement("pgn"))
                             {
-                                TsProgression p = new TsProgression(Controller);
-                                Progressions.Add(p);
+                                TsProgression progression = new TsProgression(Controller);
+                                Progressions.Add(progression);
                                 // Each progression is made current before it parses, since step
                                 // changes during parsing go through the current progression.
                                 ProgressionIndex = index;
-                                p.SetXml(xr);
+                                progression.SetXml(xr);
                                 index++;
                             }
                             xr.ReadEndElement();
                             // An empty list is refilled with one default progression.
                             if (Progressions.Count == 0)
                             {
-                                this._init();
+                                this.InitializeProgressions();
                             }
                         }
                         else
@@ -231,8 +230,8 @@ namespace Pelretix.Ts.Core
             catch (Exception ex)
             {
                 // Logs and rethrows, so the program may be left half loaded.
-                string m = ex.Message;
-                if (ex.InnerException != null) { m += "; " + ex.InnerException.Message; }
+                string message = ex.Message;
+                if (ex.InnerException != null) { message += "; " + ex.InnerException.Message; }
                 System.Diagnostics.Debug.WriteLine(String.Format("TsProgram.SetXml(): Error while parsing program xml [{0}]",
                     ex.Message));
                 throw;

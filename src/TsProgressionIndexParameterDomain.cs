@@ -27,18 +27,17 @@ namespace Pelretix.Ts.Core
             // existing.
             for (int i = 0; i < 1; i++)
             {
-                int index = i + 1;
-                string idx = index.ToString();
+                string number = (i + 1).ToString();
 
-                string longName = "Go to progression " + idx; // value stored into value with property label and this
-                                                              // just displayed in e.g. render list
+                string toolTip = "Go to progression " + number; // value stored into value with property label and this
+                                                                // just displayed in e.g. render list
 
                 TsParameterValue v = new TsParameterValue(
                     this,
                     0, // always play full velocity
-                    idx,
-                    idx,
-                    longName,
+                    number,
+                    number,
+                    toolTip,
                     new Object[] { i }
                     );
                 values.Add(v);

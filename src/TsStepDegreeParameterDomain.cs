@@ -29,30 +29,30 @@ namespace Pelretix.Ts.Core
                 for (int j = 0; j < degrees.Length; j++) // scale degree
                 {
 
-                    string dispValue = null;
+                    string octaveName = null;
                     int octave = 0;
 
                     if (i < 9)
                     {
-                        dispValue = i.ToString();
+                        octaveName = i.ToString();
                         octave = i;
                     }
                     else if (i == 9) // any
                     {
-                        dispValue = "any";
+                        octaveName = "any";
                         octave = -1;
                     }
 
 
                     string degree = degrees[j];
 
-                    string value = String.Format("{0}-{1}", dispValue, degree);
+                    string value = String.Format("{0}-{1}", octaveName, degree);
                     
                     string tip = "";
 
                     if (octave >= 0)
                     {
-                        tip = "select degree " + degree + " of octave " + dispValue + " for step action";
+                        tip = "select degree " + degree + " of octave " + octaveName + " for step action";
                     }
                     else if (octave == -1)
                     {

@@ -33,18 +33,17 @@ namespace Pelretix.Ts.Core
             
             for (int i = 0; i <= MaxValue; i++)
             {
-                int index = i + 1;
-                string idx = index.ToString();
+                string number = (i + 1).ToString();
 
-                string longName ="Go to step #" + idx; // value stored into value with property label and this
-                                                       // just displayed in e.g. render list
+                string toolTip ="Go to step #" + number; // value stored into value with property label and this
+                                                         // just displayed in e.g. render list
 
                 TsParameterValue v = new TsParameterValue(
                     this,
                     0, // always play full velocity
-                    idx,
-                    idx,
-                    longName,
+                    number,
+                    number,
+                    toolTip,
                     new Object[] { i }
                     );
                 values.Add(v);

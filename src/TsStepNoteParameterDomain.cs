@@ -22,23 +22,23 @@ namespace Pelretix.Ts.Core
 
             // Create a menu partly related to midi notes, but also note names.
             // In use, these are plain notes not including octave.
-            TsScaleParameterDomain sd = new TsScaleParameterDomain(null);
-            TsKeyParameterDomain kd = new TsKeyParameterDomain(null);
+            TsScaleParameterDomain scaleDomain = new TsScaleParameterDomain(null);
+            TsKeyParameterDomain keyDomain = new TsKeyParameterDomain(null);
             
 
-            TsScale s = new TsScale(sd.Default);
-            TsKey k = new TsKey(kd.Default);
+            TsScale scale = new TsScale(scaleDomain.Default);
+            TsKey key = new TsKey(keyDomain.Default);
 
             // The range is MIDI 12 to 119 inclusive, which is 108 values. Note names are spelled
             // using the default scale and key, not the live ones.
             for (int i = 12; i <= 119; i++)
             {
 
-                string name = TsNote.MidiNoteToName(i, s, k);
+                string name = TsNote.MidiNoteToName(i, scale, key);
 
                 // The number is padded to width 3 so the menu lines up. For example, 60 with name
                 // N gives " 60-N".
-                string dispValue = String.Format("{0,3}-{1}",i,name);
+                string displayValue = String.Format("{0,3}-{1}",i,name);
              
                 string value = String.Format("midi {0,3} - {1}", i,name);
 
@@ -48,7 +48,7 @@ namespace Pelretix.Ts.Core
                 TsParameterValue v = new TsParameterValue(
                     this,
                     0, // always play full velocity
-                    dispValue,
+                    displayValue,
                     value,
                     tip,
                     new Object[] { i }

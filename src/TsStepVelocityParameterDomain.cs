@@ -21,15 +21,13 @@ namespace Pelretix.Ts.Core
             // The loop covers 1 to 127, the MIDI velocities; 0 is not offered.
             for (int i = 1; i <= 127; i++)
             {
-                string idx = i.ToString();
-
-                string longName = idx;
+                string number = i.ToString();
 
                 TsParameterValue v = new TsParameterValue(
                     this,
                     0, // always play full velocity
-                    idx,
-                    longName,
+                    number,
+                    number,
                     "",
                     new Object[] { i }
                     );
