@@ -35,9 +35,9 @@ namespace Pelretix.Ts.Core
             Note = note;
 		}
 
-		public TsCell(List<TsTile> list, int note)
+		public TsCell(List<TsTile> tiles, int note)
 		{
-            Tiles = list;
+            Tiles = tiles;
             Note = note;
 		}
 
@@ -118,8 +118,7 @@ namespace Pelretix.Ts.Core
             double dy;
             double dx = Math.Abs(this.CenterX - cell.CenterX);
             dy = Math.Abs(this.CenterY - cell.centerY);
-            double d2 = Math.Sqrt((dy * dy) + (dx * dx));
-            return d2;
+            return Math.Sqrt((dy * dy) + (dx * dx));
         }
 
 	    /// <summary>

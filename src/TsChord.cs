@@ -76,8 +76,8 @@ namespace Pelretix.Ts.Core
                  _voicingParameter = value;
                  voicings.Clear();
                  if (_voicingParameter != null)
-                     foreach (int pitchClass in (int[])_voicingParameter.UserData[0])
-                         voicings.Add(pitchClass);
+                     foreach (int octave in (int[])_voicingParameter.UserData[0])
+                         voicings.Add(octave);
              }
          }
     }

@@ -24,7 +24,7 @@ namespace Pelretix.Ts.Core
         public static bool IsBlackKey(int note)
         {
             // A negative note makes the index negative and throws.
-            return blackkeys[note % 12];
+            return blackkeys[note % NUMNOTES];
         }
 
         private static List<TsScale> scales;
@@ -69,17 +69,17 @@ namespace Pelretix.Ts.Core
 
         private static void EnsureInScaleKeyArray()
         {
-			// The names look swapped, but as used the low field holds the pitch class (12 values)
-			// and the next field holds the key. Each width is log2 of its count plus one spare
-			// bit.
-			bits_scale = (int)(Math.Ceiling(Math.Log((double)NUMNOTES, 2.0)) + 1);
+			// The low field holds the pitch class (12 values) and the next field holds the key.
+			// Each width is log2 of its count plus one spare bit.
+			bits_pitch_class = (int)(Math.Ceiling(Math.Log((double)NUMNOTES, 2.0)) + 1);
 			bits_key = (int)(Math.Ceiling(Math.Log((double)Keys.Count, 2.0)) + 1);
-			bits_note = (int)(Math.Ceiling(Math.Log((double)Scales.Count, 2.0)) + 1);
-			int len = (int)(Math.Pow(2.0, (bits_scale + bits_key + bits_note)));
-            // Key shift equals the pitch-class field width and scale shift adds the next width, so
-            // the fields never overlap, e.g. pc 3 at key 2 gives 3 + (2 << 5).
-            bits_note_scale = bits_key;
-            bits_note_scale_key = bits_key + bits_note;
+			bits_scale = (int)(Math.Ceiling(Math.Log((double)Scales.Count, 2.0)) + 1);
+			int len = (int)(Math.Pow(2.0, (bits_pitch_class + bits_key + bits_scale)));
+            // Key shift equals the key field width, wider than the pitch-class field, and scale
+            // shift adds the scale width, so the fields never overlap, e.g. pc 3 at key 2 gives
+            // 3 + (2 << 6).
+            shift_key = bits_key;
+            shift_scale = bits_key + bits_scale;
 
             inscalekeys = new bool[len];
 
@@ -93,8 +93,8 @@ namespace Pelretix.Ts.Core
                         {
                             // The sum is brought up by 12 before it is reduced, so a -1 start
                             // pitch class gives 11.
-                            if (pc == ((interval + key.StartPitchClass + NUMNOTES) % (int)NUMNOTES))
-                                inscalekeys[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc] = true;
+                            if (pc == ((interval + key.StartPitchClass + NUMNOTES) % NUMNOTES))
+                                inscalekeys[(scale.Index << shift_scale) + (key.Index << shift_key) + pc] = true;
                         }
                     }
                 }
@@ -109,9 +109,8 @@ namespace Pelretix.Ts.Core
 			if (scale == null || key == null)
 				return true;
 			// Negative notes give a negative index and throw.
-			int pc = midiNote % (int)NUMNOTES;
-			bool retVal = inscalekeys[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc];
-			return retVal;
+			int pc = midiNote % NUMNOTES;
+			return inscalekeys[(scale.Index << shift_scale) + (key.Index << shift_key) + pc];
         }
 
         /// <summary>
@@ -122,12 +121,12 @@ namespace Pelretix.Ts.Core
         {
 			try
 			{
-				bits_scale = (int)(Math.Ceiling(Math.Log((double)NUMNOTES, 2.0)) + 1);
+				bits_pitch_class = (int)(Math.Ceiling(Math.Log((double)NUMNOTES, 2.0)) + 1);
 				bits_key = (int)(Math.Ceiling(Math.Log((double)Keys.Count, 2.0)) + 1);
-				bits_note = (int)(Math.Ceiling(Math.Log((double)Scales.Count, 2.0)) + 1);
-				int len = (int)(Math.Pow(2.0, (bits_scale + bits_key + bits_note)));
-                bits_note_scale = bits_key;
-                bits_note_scale_key = bits_key + bits_note;
+				bits_scale = (int)(Math.Ceiling(Math.Log((double)Scales.Count, 2.0)) + 1);
+				int len = (int)(Math.Pow(2.0, (bits_pitch_class + bits_key + bits_scale)));
+                shift_key = bits_key;
+                shift_scale = bits_key + bits_scale;
 
                 names = new string[len];
 
@@ -141,11 +140,11 @@ namespace Pelretix.Ts.Core
                             // Chromatic scale.
                             foreach (int interval in scale.Intervals)
                             {
-                                int pc = (key.StartPitchClass + interval + NUMNOTES) % (int)NUMNOTES;
+                                int pc = (key.StartPitchClass + interval + NUMNOTES) % NUMNOTES;
                                 try
                                 {
                                     // Use the sharp key name.
-                                    names[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc] = chromaticnames[pc];
+                                    names[(scale.Index << shift_scale) + (key.Index << shift_key) + pc] = chromaticnames[pc];
                                 }
                                 catch (Exception ex)
                                 {
@@ -164,7 +163,7 @@ namespace Pelretix.Ts.Core
 
                             // A flat start such as Cb (-1) is brought up to 11 here.
                             int pc = (key.StartPitchClass + NUMNOTES) % NUMNOTES;
-                            names[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc] = root;
+                            names[(scale.Index << shift_scale) + (key.Index << shift_key) + pc] = root;
                             // allNoteNames runs in fifths order, so positions measure how far
                             // apart two spellings are on the circle of fifths.
                             int prevPitch = NoteNameToPitch(root);
@@ -173,7 +172,7 @@ namespace Pelretix.Ts.Core
                             {
                                 if (interval != 0)
                                 {
-                                    int nearestDiff = -1000;
+                                    int nearestPitch = -1000;
                                     string nearestName = "";
                                     pc = (interval + key.StartPitchClass) % NUMNOTES;
 
@@ -193,9 +192,9 @@ namespace Pelretix.Ts.Core
                                             // Keeps the spelling nearest on the fifths line to the
                                             // previous degree. The starting sentinel -1000 makes
                                             // the first candidate always win.
-                                            if (pitchDiff < Math.Abs(nearestDiff - prevPitch))
+                                            if (pitchDiff < Math.Abs(nearestPitch - prevPitch))
                                             {
-                                                nearestDiff = pitch;
+                                                nearestPitch = pitch;
                                                 nearestName = name;
                                             }
                                         }
@@ -203,8 +202,8 @@ namespace Pelretix.Ts.Core
 
                                     // Chaining makes each degree's spelling depend on the one
                                     // before, not on the root.
-                                    prevPitch = nearestDiff;
-                                    names[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc] = nearestName;
+                                    prevPitch = nearestPitch;
+                                    names[(scale.Index << shift_scale) + (key.Index << shift_key) + pc] = nearestName;
                                 }
                             }
                         }
@@ -234,9 +233,8 @@ namespace Pelretix.Ts.Core
 				EnsureNamesArray();
 			if (scale == null || key == null)
 				return midiNote.ToString();
-			int pc = midiNote % (int)NUMNOTES;
-			string retVal = names[(scale.Index << bits_note_scale_key) + (key.Index << bits_note_scale) + (int)pc];
-			return retVal;
+			int pc = midiNote % NUMNOTES;
+			return names[(scale.Index << shift_scale) + (key.Index << shift_key) + pc];
 		}
 
         /// <summary>
@@ -255,7 +253,7 @@ namespace Pelretix.Ts.Core
 
             foreach (int interval in scale.Intervals)
             {
-                int check = (interval + startPC + NUMNOTES) % (int)NUMNOTES;
+                int check = (interval + startPC + NUMNOTES) % NUMNOTES;
 
                 if (pc == check)
                 {
@@ -270,7 +268,7 @@ namespace Pelretix.Ts.Core
 
         public static string MidiNoteToDegree(int note, TsScale scale, TsKey key)
 		{
-			return PitchClassToDegree(note % (int)NUMNOTES, scale, key);
+			return PitchClassToDegree(note % NUMNOTES, scale, key);
 		}
  
         public static string MidiNoteToName(int note, TsScale scale, TsKey key)
@@ -284,8 +282,8 @@ namespace Pelretix.Ts.Core
 			{
 				// MIDI convention where note 60 is octave 4, so 60 gives "C4". Names out of the
 				// scale give "".
-				int octave = (note / 12) - 1;
-				int pitch = note % 12;
+				int octave = (note / NUMNOTES) - 1;
+				int pitch = note % NUMNOTES;
 				retVal = PitchClassName(pitch, scale, key);
 				if (retVal != null && retVal != "")
 				{
@@ -310,19 +308,19 @@ namespace Pelretix.Ts.Core
 
             int note = scale.Intervals[degree];
             note += key.StartPitchClass; // apply key
-            note += 12 * octave;		// apply octave
-			note += (int)NUMNOTES;
+            note += NUMNOTES * octave;		// apply octave
+			note += NUMNOTES;
 			return note;
 		}
 
         private static string[] names;
         private static string[] scaleDegreeNames = { "I", "II", "III", "IV", "V", "VI", "VII", "VIII", "IX", "X", "XI", "XII" };
 
-        private static int bits_scale;
+        private static int bits_pitch_class;
         private static int bits_key;
-        private static int bits_note;
-        private static int bits_note_scale;
-        private static int bits_note_scale_key;
+        private static int bits_scale;
+        private static int shift_key;
+        private static int shift_scale;
 
         private static bool[] inscalekeys = null;
 

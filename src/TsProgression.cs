@@ -17,7 +17,7 @@ namespace Pelretix.Ts.Core
 		
 		public TsProgression(TsController controller) : base(controller)
 		{
-			this._init();
+			this.InitializeSteps();
 			this.LocalParameters = new TsParameterValue[1];
         	this.LocalParameters[0] = this.Controller.Domains.StepIndex.Default;
         	this.CalculatedDependencies = new TsParameterValue[1];
@@ -26,7 +26,7 @@ namespace Pelretix.Ts.Core
 		/// <summary>
 		/// Keeps the rule that a progression always has at least one step.
 		/// </summary>
-		private void _init()
+		private void InitializeSteps()
 		{
 			this.Steps = new List<TsStep>();
 			for (int i = 0; i < 1; i++)
@@ -66,7 +66,7 @@ namespace Pelretix.Ts.Core
 				{
 					TsStep prevStep = this.Step;
 
-					List<TsParameterValue> channelSnapshot = null;
+					List<TsParameterValue> snapshot = null;
 
 					// With no program set, the index is not stored at all, yet the step change
 					// event still fires.
@@ -74,7 +74,7 @@ namespace Pelretix.Ts.Core
 					{
 						// The snapshot is taken before switching so the controller sees only the
 						// parameters that changed.
-						channelSnapshot = this.Controller.Program.GetSnapshot();
+						snapshot = this.Controller.Program.GetSnapshot();
 						
 						this._stepIndex = value;
 						if (this.Step != prevStep)
@@ -91,7 +91,7 @@ namespace Pelretix.Ts.Core
 							}
 						}
 						
-                        this.Controller.Program.UpdateController(channelSnapshot, false, false);
+                        this.Controller.Program.UpdateController(snapshot, false, false);
 					}
 					
 					Controller.OnStepChanged(prevStep, this.Step);
@@ -168,7 +168,7 @@ namespace Pelretix.Ts.Core
                         }
                         if (Steps.Count == 0)
                         {
-                            this._init();
+                            this.InitializeSteps();
                         }
                         else
                         {
@@ -244,8 +244,8 @@ namespace Pelretix.Ts.Core
 				Controller.Domains.StepIndex.Filter = this;
 				// The step index domain filter is set to this progression first so the new count
 				// is visible. The old current step is now one slot later, so the index moves
-				// forward by one to stay on it. Slot 8 is assumed to be the step index.
-				SetParameter(8, Controller.Domains.StepIndex.Values[StepIndex + 1]);
+				// forward by one to stay on it.
+				SetParameter((int)ParameterTypes.StepIndex, Controller.Domains.StepIndex.Values[StepIndex + 1]);
 			}
 			else
 			{
@@ -281,7 +281,7 @@ namespace Pelretix.Ts.Core
 				this._updateStepIndices();
 				
 				Controller.Domains.StepIndex.Filter = this;
-				SetParameter(8, Controller.Domains.StepIndex.Values[index], false, true);
+				SetParameter((int)ParameterTypes.StepIndex, Controller.Domains.StepIndex.Values[index], false, true);
 			}		
 		}
 		
@@ -328,7 +328,7 @@ namespace Pelretix.Ts.Core
             // A zero total duration gives NaN here, so no step matches and null is returned.
             double duration = this.PpqDuration(ppqBarLength);
             // the position in the progression
-            double ppqStepPos = ppqPos % duration;
+            double positionInProgression = ppqPos % duration;
             stepDuration = 0;
             positionInStep = 0;
             foreach (TsStep step in this.Steps)
@@ -336,9 +336,9 @@ namespace Pelretix.Ts.Core
                 stepDuration = step.PpqDuration(ppqBarLength);
                 // The ppqPos test is true for any position at or past 0, so only the wrapped
                 // position picks the step.
-                if (ppqPos >= pos && ppqStepPos < pos + stepDuration)
+                if (ppqPos >= pos && positionInProgression < pos + stepDuration)
                 {
-                    positionInStep = ppqStepPos - pos;
+                    positionInStep = positionInProgression - pos;
                     return step;
                 }
                 else

@@ -38,9 +38,9 @@ namespace Pelretix.Ts.Core
 				_scale = value;
 				// Intervals are copied into a list that is rebuilt whenever the parameter is set.
 				_intervals.Clear();
-				foreach (int i in (int[])_scale.UserData[0])
+				foreach (int interval in (int[])_scale.UserData[0])
 				{
-					_intervals.Add(i);
+					_intervals.Add(interval);
 				}
                 _index = this._scale.Index;
 			}

@@ -291,7 +291,7 @@ namespace Pelretix.Ts.Core
         {
             // Moves both labels up and to the left of the cell center so the text sits roughly
             // centered on it. The sub label goes a further 4 pixels right and 12 down.
-            const int SHADOW_OFFSET = -11;
+            const int LABEL_OFFSET = -11;
             int x, y;
             string labelMain, labelSub;
 
@@ -358,8 +358,8 @@ namespace Pelretix.Ts.Core
                     labelMain,
                     f,
                     fill,
-                    (float)(x + SHADOW_OFFSET),
-                    (float)(y + 1 + SHADOW_OFFSET)
+                    x + LABEL_OFFSET,
+                    y + 1 + LABEL_OFFSET
                 );
             }
             Font fs = FontForCellSubscript(c);
@@ -369,8 +369,8 @@ namespace Pelretix.Ts.Core
                     labelSub,
                     fs,
                     fillSub,
-                    (float)(x + 4 + SHADOW_OFFSET),
-                    (float)(y + 12 + SHADOW_OFFSET)
+                    x + 4 + LABEL_OFFSET,
+                    y + 12 + LABEL_OFFSET
                 );
             }
         }
@@ -407,7 +407,7 @@ namespace Pelretix.Ts.Core
             return false;
         }
 
-        protected virtual void OnPaintTile(TsCircleTile ct, TsCell c, Graphics g)
+        protected virtual void OnPaintTile(TsCircleTile tile, TsCell c, Graphics g)
         {
             TsPlayer p;
             int lx, ly;
@@ -415,11 +415,11 @@ namespace Pelretix.Ts.Core
 
             // The circle's box size is the diameter scaled on each axis, so with unequal X and Y
             // factors it becomes an ellipse. Example: radius 10 at scale 2 gives 40 pixels.
-            tw = (int)(2 * ct.Radius * ScaleFactorX());
-            th = (int)(2 * ct.Radius * ScaleFactorY());
+            tw = (int)(2 * tile.Radius * ScaleFactorX());
+            th = (int)(2 * tile.Radius * ScaleFactorY());
             // Center the box on the tile's center point.
-            lx = XToPixel(ct.X) - tw / 2;
-            ly = YToPixel(ct.Y) - th / 2;
+            lx = XToPixel(tile.X) - tw / 2;
+            ly = YToPixel(tile.Y) - th / 2;
 
             if (IsPlaying(c, out p))
                 g.FillEllipse(p.Brush, lx, ly, tw, th);
@@ -449,17 +449,17 @@ namespace Pelretix.Ts.Core
                 );
         }
 
-        protected virtual void OnPaintTile(TsRectangleTile ct, TsCell c, Graphics g)
+        protected virtual void OnPaintTile(TsRectangleTile tile, TsCell c, Graphics g)
         {
             TsPlayer p;
             int x, y, w, h;
 
-            w = (int)(ct.Bounds.Width * ScaleFactorX());
-            h = (int)(ct.Bounds.Height * ScaleFactorY());
-            x = XToPixel(ct.Bounds.X1);
+            w = (int)(tile.Bounds.Width * ScaleFactorX());
+            h = (int)(tile.Bounds.Height * ScaleFactorY());
+            x = XToPixel(tile.Bounds.X1);
             // Because of the Y flip, the top pixel row comes from Y2, the upper bound in space
             // units.
-            y = YToPixel(ct.Bounds.Y2);
+            y = YToPixel(tile.Bounds.Y2);
 
 
             if (IsPlaying(c, out p))
@@ -475,7 +475,7 @@ namespace Pelretix.Ts.Core
         /// <summary>
         /// Triangle tiles currently paint nothing.
         /// </summary>
-        protected virtual void OnPaintTile(TsTriangleTile ct, TsCell c, Graphics g)
+        protected virtual void OnPaintTile(TsTriangleTile tile, TsCell c, Graphics g)
         {
         }
         #endregion
@@ -498,7 +498,7 @@ namespace Pelretix.Ts.Core
                 // taken from the bottom edge (Height - p - 1) less the border, then scaled and
                 // shifted by the space's lower bound. Example: Height 200, border 5, scale 2, Y1
                 // 0, p 194 gives (200 - 194 - 1 - 5) / 2 = 0.
-                return ((double)((-m_borderOffset + this.ClientRectangle.Height - p - 1)) / ScaleFactorY()) + Space.Bounds.Y1;
+                return ((-m_borderOffset + this.ClientRectangle.Height - p - 1) / ScaleFactorY()) + Space.Bounds.Y1;
             }
             return 0;
         }
@@ -509,7 +509,7 @@ namespace Pelretix.Ts.Core
             {
                 // Inverse of XToPixel: remove the border offset, then undo the scale and the space
                 // origin.
-                return ((double)((p - m_borderOffset)) / ScaleFactorX()) + Space.Bounds.X1;
+                return ((p - m_borderOffset) / ScaleFactorX()) + Space.Bounds.X1;
             }
             return 0;
         }
@@ -626,7 +626,7 @@ namespace Pelretix.Ts.Core
             }
         }
 
-        protected virtual void MouseMoveEventHandler(object o, MouseEventArgs me)
+        protected virtual void MouseMoveEventHandler(object sender, MouseEventArgs me)
         {
             if (!Focused)
             {
@@ -644,7 +644,7 @@ namespace Pelretix.Ts.Core
             }
         }
 
-        protected virtual void MouseDownEventHandler(object o, MouseEventArgs me)
+        protected virtual void MouseDownEventHandler(object sender, MouseEventArgs me)
         {
             if (!Focused)
             {
@@ -662,7 +662,7 @@ namespace Pelretix.Ts.Core
             }
         }
 
-        protected virtual void MouseUpEventHandler(object o, MouseEventArgs me)
+        protected virtual void MouseUpEventHandler(object sender, MouseEventArgs me)
         {
             m_lastMouseX = me.X;
             m_lastMouseY = me.Y;

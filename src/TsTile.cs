@@ -26,8 +26,7 @@ namespace Pelretix.Ts.Core
                 double dy;
                 double dx = Math.Abs(this.CenterX);
                 dy = Math.Abs(this.CenterY);
-                double d2 = Math.Sqrt((dx * dx) + (dy * dy));
-                return d2;
+                return Math.Sqrt((dx * dx) + (dy * dy));
             }
         }
     }
