@@ -23,7 +23,7 @@ namespace Pelretix.Ts.Core
         private TsParameterCombo tsParameterComboChordAssist;
         private TsButton tsButtonLogo;
         private TsParameterCombo tsParameterComboCellLabel;
-        private Label labelScale;
+        private Label labelSpace;
         private Label label1;
         private Label label2;
         private Label label3;
@@ -104,7 +104,7 @@ namespace Pelretix.Ts.Core
             // Change fonts depending on skin
             this.label9.Font = Skin.FontText;
             
-            this.labelScale.Font = Skin.FontText;
+            this.labelSpace.Font = Skin.FontText;
             this.label1.Font = Skin.FontText;
             this.label2.Font = Skin.FontText;
             this.label3.Font = Skin.FontText;
@@ -192,9 +192,8 @@ namespace Pelretix.Ts.Core
                 {
                     // StepIndex is zero-based and is shown one-based, each number right-aligned to
                     // width 3. For example, index 4 of 12 steps reads "  5/ 12".
-                    string labelText =
+                    this.labelStepIndex.Text =
                         string.Format("{0,3}/{1,3}", progression.StepIndex + 1, progression.Steps.Count);
-                    this.labelStepIndex.Text = labelText;
                 }
             }
         }
@@ -203,7 +202,7 @@ namespace Pelretix.Ts.Core
         /// Domains are assigned on Load rather than in the constructor, and never in design mode,
         /// where there may be no controller to read them from.
         /// </summary>
-        private void LabelDashboardLoad(object sender, EventArgs e)
+        private void TsDashRightLoad(object sender, EventArgs e)
         {
             if (!this.DesignMode)
             {
@@ -325,7 +324,7 @@ namespace Pelretix.Ts.Core
             this.tsParameterComboChordAssist = new TsParameterCombo();
             this.tsButtonLogo = new TsButton();
             this.tsParameterComboCellLabel = new TsParameterCombo();
-            this.labelScale = new Label();
+            this.labelSpace = new Label();
             this.label1 = new Label();
             this.label2 = new Label();
             this.label3 = new Label();
@@ -497,17 +496,17 @@ namespace Pelretix.Ts.Core
             this.tsParameterComboCellLabel.Size = new Size(243, 22);
             this.tsParameterComboCellLabel.TabIndex = 20;
             // 
-            // labelScale
+            // labelSpace
             // 
-            this.labelScale.BackColor = Color.Transparent;
-            this.labelScale.Font = new Font("Verdana", 6.75F, FontStyle.Bold);
-            this.labelScale.ForeColor = SystemColors.MenuBar;
-            this.labelScale.Location = new Point(12, 34);
-            this.labelScale.Name = "labelBeta";
-            this.labelScale.Size = new Size(65, 22);
-            this.labelScale.TabIndex = 21;
-            this.labelScale.Text = " SPACE";
-            this.labelScale.TextAlign = ContentAlignment.MiddleRight;
+            this.labelSpace.BackColor = Color.Transparent;
+            this.labelSpace.Font = new Font("Verdana", 6.75F, FontStyle.Bold);
+            this.labelSpace.ForeColor = SystemColors.MenuBar;
+            this.labelSpace.Location = new Point(12, 34);
+            this.labelSpace.Name = "labelBeta";
+            this.labelSpace.Size = new Size(65, 22);
+            this.labelSpace.TabIndex = 21;
+            this.labelSpace.Text = " SPACE";
+            this.labelSpace.TextAlign = ContentAlignment.MiddleRight;
             // 
             // label1
             // 
@@ -1018,7 +1017,7 @@ namespace Pelretix.Ts.Core
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.labelScale);
+            this.Controls.Add(this.labelSpace);
             this.Controls.Add(this.tsParameterComboCellLabel);
             this.Controls.Add(this.tsParameterComboChordAssist);
             this.Controls.Add(this.tsParameterComboKey);
@@ -1034,7 +1033,7 @@ namespace Pelretix.Ts.Core
             this.ForeColor = SystemColors.MenuBar;
             this.Name = "TsDashRight";
             this.Size = new Size(344, 613);
-            this.Load += new EventHandler(this.LabelDashboardLoad);
+            this.Load += new EventHandler(this.TsDashRightLoad);
             ((ISupportInitialize)(this.pictureBoxLogo)).EndInit();
             this.ResumeLayout(false);
 

@@ -20,7 +20,7 @@ namespace Pelretix.Ts.Core
 		/// <summary>
 		/// Counts clicks on labelBeta. The label is blanked once this passes five.
 		/// </summary>
-		int aboutClickCounter = 0;
+		int betaClickCounter = 0;
 
 		public TsDashTop(TsController controller)
 			: base(controller)
@@ -166,10 +166,10 @@ namespace Pelretix.Ts.Core
 		/// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
 		private void labelBeta_Click(object sender, EventArgs e)
 		{
-			aboutClickCounter++;
+			betaClickCounter++;
 
 			// From the sixth click on, the label text is cleared. The counter is never reset.
-			if (aboutClickCounter > 5)
+			if (betaClickCounter > 5)
 			{
 				labelBeta.Text = "";
 			}

@@ -35,19 +35,19 @@ namespace Pelretix.Ts.Core
         }
 
         /// <summary>Directly starts the specified controller.</summary>
-        /// <param name="c">The controller.</param>
-        private static void DirectStart(object c)
+        /// <param name="state">The controller.</param>
+        private static void DirectStart(object state)
         {
-            object[] p = c as object[];
-            TsController t = p[0] as TsController;
-            AutoResetEvent e = p[1] as AutoResetEvent;
+            object[] arguments = state as object[];
+            TsController controller = arguments[0] as TsController;
+            AutoResetEvent resetEvent = arguments[1] as AutoResetEvent;
 
-            TsEditor editor = new TsEditor(t);
-            t.Editor = editor;
+            TsEditor editor = new TsEditor(controller);
+            controller.Editor = editor;
             // Forces the window handle to be created on this thread so that Invoke calls from
             // other threads are marshalled here. It must happen before the event is set.
             editor.CreateControl();
-            e.Set();
+            resetEvent.Set();
 
             // Message loop without a form. It runs until Application.ExitThread in DirectDispose.
             Application.Run();
@@ -78,20 +78,20 @@ namespace Pelretix.Ts.Core
                 views.Add(pianoView);
                 dashTop = new TsDashTop(controller);
                 dashRight = new TsDashRight(controller);
-                dashBottomF = new TsDashBottomLeft(controller);
-                dashBottomE = new TsDashBottomLeft(controller);
-                dashBottomD = new TsDashBottomLeft(controller);
-                experiencePanel = new TsAbout(controller);
+                dashBottomLeft = new TsDashBottomLeft(controller);
+                dashBottomRight = new TsDashBottomLeft(controller);
+                dashBottomMiddle = new TsDashBottomLeft(controller);
+                aboutPanel = new TsAbout(controller);
 
                 Controls.Add(spaceView);
                 Controls.Add(pianoView);
                 Controls.Add(dashTop);
                 Controls.Add(dashRight);
-                Controls.Add(dashBottomF);
-                Controls.Add(dashBottomE);
-                Controls.Add(dashBottomD);
+                Controls.Add(dashBottomLeft);
+                Controls.Add(dashBottomRight);
+                Controls.Add(dashBottomMiddle);
                 // Added last. ShowAbout brings it to the front when shown.
-                Controls.Add(experiencePanel);
+                Controls.Add(aboutPanel);
 
 
                 tsToolTip.IsBalloon = true;
@@ -148,11 +148,11 @@ namespace Pelretix.Ts.Core
         TsPianoView pianoView;
         TsDashTop dashTop;
         TsDashRight dashRight;
-        TsDashBottomLeft dashBottomF;
-        TsDashBottomLeft dashBottomE;
-        TsDashBottomLeft dashBottomD;
-        TsAbout experiencePanel;
-        bool onMessageShown = false;
+        TsDashBottomLeft dashBottomLeft;
+        TsDashBottomLeft dashBottomRight;
+        TsDashBottomLeft dashBottomMiddle;
+        TsAbout aboutPanel;
+        bool hintShown = false;
 
         ToolTip tsToolTip = new ToolTip();
 
@@ -168,7 +168,7 @@ namespace Pelretix.Ts.Core
                 Rectangle r = GetDefaultWindowPos();
                 Size = new Size(r.Width, r.Height);
                 Layout();
-                experiencePanel.Visible = false;
+                aboutPanel.Visible = false;
                 Redraw(true);
             }
             catch (Exception x)
@@ -207,35 +207,35 @@ namespace Pelretix.Ts.Core
                 pianoView.FitToSpace();
                 pianoView.Left = (this.ClientRectangle.Width - dashRight.Width) / 2 - pianoView.Width / 2;
 
-                // The bottom row shares one Top: F sits left of the piano, D is a 20-pixel strip
-                // over it, and E sits to its right.
-                dashBottomF.Left = 2;
-                dashBottomF.Width = pianoView.Left - 4;
-                dashBottomF.Height = pianoView.Height + 23;
-                dashBottomF.Top = this.ClientRectangle.Height - dashBottomF.Height - 2;
+                // The bottom row shares one Top: the left one sits left of the piano, the middle
+                // one is a 20-pixel strip over it, and the right one sits to its right.
+                dashBottomLeft.Left = 2;
+                dashBottomLeft.Width = pianoView.Left - 4;
+                dashBottomLeft.Height = pianoView.Height + 23;
+                dashBottomLeft.Top = this.ClientRectangle.Height - dashBottomLeft.Height - 2;
 
-                dashBottomE.Left = pianoView.Left + pianoView.Width + 2;
-                dashBottomE.Width = dashRight.Left - dashBottomE.Left - 2;
-                dashBottomE.Height = dashBottomF.Height;
-                dashBottomE.Top = dashBottomF.Top;
+                dashBottomRight.Left = pianoView.Left + pianoView.Width + 2;
+                dashBottomRight.Width = dashRight.Left - dashBottomRight.Left - 2;
+                dashBottomRight.Height = dashBottomLeft.Height;
+                dashBottomRight.Top = dashBottomLeft.Top;
 
-                dashBottomD.Top = dashBottomF.Top;
-                dashBottomD.Left = pianoView.Left;
-                dashBottomD.Width = pianoView.Width;
-                dashBottomD.Height = 20;
+                dashBottomMiddle.Top = dashBottomLeft.Top;
+                dashBottomMiddle.Left = pianoView.Left;
+                dashBottomMiddle.Width = pianoView.Width;
+                dashBottomMiddle.Height = 20;
 
-                // Depends on E's final Top and Height, so it must follow the bottom row.
-                pianoView.Top = dashBottomE.Top + dashBottomE.Height - pianoView.Height - 1;
+                // Depends on the right one's final Top and Height, so it must follow the bottom row.
+                pianoView.Top = dashBottomRight.Top + dashBottomRight.Height - pianoView.Height - 1;
 
                 spaceView.Top = dashTop.Height + 1;
                 spaceView.Left = 0;
-                spaceView.Height = this.ClientRectangle.Height - dashBottomF.Height - dashTop.Height - 3;
+                spaceView.Height = this.ClientRectangle.Height - dashBottomLeft.Height - dashTop.Height - 3;
                 spaceView.Width = this.ClientRectangle.Width - dashRight.Width - 2;
                 spaceView.ScalingMode = TsSpaceView.ScalingModes.Fixed;
 
-                experiencePanel.Location = new Point(
-                    this.ClientRectangle.Width / 2 - experiencePanel.Width / 2,
-                    this.ClientRectangle.Height / 2 - experiencePanel.Height / 2);
+                aboutPanel.Location = new Point(
+                    this.ClientRectangle.Width / 2 - aboutPanel.Width / 2,
+                    this.ClientRectangle.Height / 2 - aboutPanel.Height / 2);
 
                 this.ResumeLayout();
                 Redraw(true);
@@ -259,7 +259,7 @@ namespace Pelretix.Ts.Core
         }
 
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetParent")]
-        private static extern IntPtr SetParentDelegate(IntPtr wndParent, IntPtr wndClient);
+        private static extern IntPtr SetParentDelegate(IntPtr childWindow, IntPtr newParentWindow);
 
         /// <summary>Directly opens the specified VST win.</summary>
         /// <param name="vstWin">The VST window.</param>
@@ -345,21 +345,21 @@ namespace Pelretix.Ts.Core
 
             dashTop.Synchronize();
             dashRight.Synchronize();
-            dashBottomF.Synchronize();
-            dashBottomE.Synchronize();
-            dashBottomD.Synchronize();
+            dashBottomLeft.Synchronize();
+            dashBottomRight.Synchronize();
+            dashBottomMiddle.Synchronize();
             spaceView.Redraw(doFullInvalidate);
             pianoView.Redraw(doFullInvalidate);
 
-            if (experiencePanel.Visible)
+            if (aboutPanel.Visible)
             {
-                experiencePanel.Invalidate();
+                aboutPanel.Invalidate();
             }
 
             // The hint is shown once per editor instance.
-            if (!onMessageShown)
+            if (!hintShown)
             {
-                onMessageShown = true;
+                hintShown = true;
                 // Mono's ToolTip.Show needs a top-level Form, which an editor embedded only
                 // through its window handle does not have; the hint is then left out.
                 try
@@ -455,8 +455,8 @@ namespace Pelretix.Ts.Core
         /// <summary>Shows the about.</summary>
         public void ShowAbout()
         {
-            experiencePanel.Visible = true;
-            experiencePanel.BringToFront();
+            aboutPanel.Visible = true;
+            aboutPanel.BringToFront();
             Redraw(true);
         }
         #endregion
