@@ -92,26 +92,26 @@ namespace Pelretix.Ts.Core
 
         protected override void OnPaint(PaintEventArgs pevent)
         {
-            Brush b = null;
+            Brush brush = null;
             {
                 // While flashing, step 0 uses the off brush and any other step uses the on brush.
                 if (Animated)
                 {
                     if (animationStep == 0)
                     {
-                        b = skin.BackgroundBrushFlashingOff;
+                        brush = skin.BackgroundBrushFlashingOff;
                     }
                     else
                     {
-                        b = skin.BackgroundBrushFlashingOn;
+                        brush = skin.BackgroundBrushFlashingOn;
                     }
                 }
                 else
                 {
-                    b = skin.BackgroundBrush;
+                    brush = skin.BackgroundBrush;
                 }
             }
-            pevent.Graphics.FillRectangle(b, pevent.ClipRectangle);
+            pevent.Graphics.FillRectangle(brush, pevent.ClipRectangle);
             OnPaintOverlay(pevent);
         }
 
@@ -171,9 +171,9 @@ namespace Pelretix.Ts.Core
                     // the full control size plus the down offset.
                     if (Image != null)
                     {
-                        int w = (Width - Image.Width) / 2;
-                        int h = (Height - Image.Height) / 2;
-                        g.DrawImageUnscaled(Image, w + borderOffsetX, h + borderOffsetY);
+                        int left = (Width - Image.Width) / 2;
+                        int top = (Height - Image.Height) / 2;
+                        g.DrawImageUnscaled(Image, left + borderOffsetX, top + borderOffsetY);
                     }
                     else
                     {
@@ -184,9 +184,9 @@ namespace Pelretix.Ts.Core
                 }
                 else if (Image != null)
                 {
-                    int w = (Width - Image.Width) / 2;
-                    int h = (Height - Image.Height) / 2;
-                    g.DrawImageUnscaled(Image, w + borderOffsetX, h + borderOffsetY);
+                    int left = (Width - Image.Width) / 2;
+                    int top = (Height - Image.Height) / 2;
+                    g.DrawImageUnscaled(Image, left + borderOffsetX, top + borderOffsetY);
                 }
                 else
                 {
@@ -250,7 +250,7 @@ namespace Pelretix.Ts.Core
             }
         }
 
-        private void set()
+        private void ApplyFlatStyle()
         {
             this.SuspendLayout();
             this.FlatAppearance.BorderSize = 0;

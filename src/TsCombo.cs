@@ -16,7 +16,7 @@ namespace Pelretix.Ts.Core
         /// True while the list is open; the IEnumerable overload of LoadFrom will not replace items
         /// during that time.
         /// </summary>
-        private bool Working;
+        private bool inDropDown;
         private TsController m_Controller;
         /// <summary>
         /// Suppresses SelectedIndexChanged while items are added in bulk.
@@ -24,7 +24,7 @@ namespace Pelretix.Ts.Core
         private bool InitializingItems;
         private ToolTip toolTip = new ToolTip();
         private string toolTipString;
-        private int MouseWheelParameterIndexInt;
+        private int mouseWheelParameterIndex;
         public event SelectedIndexChangedEventHandler SelectedIndexChanged;
         private TsSkin skin;
         private IContainer components;
@@ -51,8 +51,8 @@ namespace Pelretix.Ts.Core
                 comboBox.Cursor = Cursors.Hand;
                 // Widens the list for zoom: each 1.0 of zoom above 1 adds about 12 pixels, e.g.
                 // zoom 1.5 gives 6.06, rounded to 6.
-                double dTimes = 12.121212121212121 * (GraphicsHelper.GetDpiScale() - 1);
-                comboBox.Width += Convert.ToInt32(dTimes);
+                double extraWidth = 12.121212121212121 * (GraphicsHelper.GetDpiScale() - 1);
+                comboBox.Width += Convert.ToInt32(extraWidth);
                 Load += new EventHandler(OnLoad);
             }
         }
@@ -81,11 +81,11 @@ namespace Pelretix.Ts.Core
         {
             get
             {
-                return MouseWheelParameterIndexInt;
+                return mouseWheelParameterIndex;
             }
             set
             {
-                MouseWheelParameterIndexInt = value;
+                mouseWheelParameterIndex = value;
             }
         }
 
@@ -167,7 +167,7 @@ namespace Pelretix.Ts.Core
         {
             if (!DesignMode)
             {
-                if (!Working)
+                if (!inDropDown)
                 {
                     // Clearing happens even when items is null, so null empties the list.
                     comboBox.Items.Clear();
@@ -204,12 +204,12 @@ namespace Pelretix.Ts.Core
 
         private void OnDropDownClosed(object sender, EventArgs e)
         {
-            Working = false;
+            inDropDown = false;
         }
 
         private void OnDropDown(object sender, EventArgs e)
         {
-            Working = true;
+            inDropDown = true;
         }
 
 
@@ -225,11 +225,11 @@ namespace Pelretix.Ts.Core
             }
         }
 
-        protected virtual void OnSelect(int i, Object o)
+        protected virtual void OnSelect(int index, Object item)
         {
             if (SelectedIndexChanged != null)
             {
-                SelectedIndexChanged(this, i, o);
+                SelectedIndexChanged(this, index, item);
             }
         }
 
@@ -253,7 +253,7 @@ namespace Pelretix.Ts.Core
             // Without a controller, clicking the wheel button does nothing.
             if (Controller != null)
             {
-                Controller.Program.MouseWheelParameterIndex = MouseWheelParameterIndexInt;
+                Controller.Program.MouseWheelParameterIndex = mouseWheelParameterIndex;
                 Controller.Editor.Redraw(true);
             }
         }
@@ -419,6 +419,6 @@ namespace Pelretix.Ts.Core
 
         #endregion
 
-        public delegate void SelectedIndexChangedEventHandler(object source, int p1, object selectedObject);
+        public delegate void SelectedIndexChangedEventHandler(object source, int selectedIndex, object selectedObject);
     }
 }

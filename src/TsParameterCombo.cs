@@ -13,7 +13,7 @@ namespace Pelretix.Ts.Core
         private DateTime parameterDomainTimeStamp;
         private DateTime parameterDomainValueTimeStamp;
         private bool inDropDown;
-        private bool synchornizing;
+        private bool synchronizing;
         private ToolTip toolTip;
         private bool automation;
         private TsSkin skin;
@@ -50,8 +50,8 @@ namespace Pelretix.Ts.Core
                 // Widens the combo by about 12 pixels for each 100% of DPI scale above 1.0. For
                 // example, a scale of 1.5 gives 6.06, which rounds to 6 extra pixels, and a scale
                 // of 1.0 adds nothing.
-                double num = 12.121212121212121 * (GraphicsHelper.GetDpiScale() - 1.0);
-                 this.comboBoxParam.Width += Convert.ToInt32(num);
+                double extraWidth = 12.121212121212121 * (GraphicsHelper.GetDpiScale() - 1.0);
+                this.comboBoxParam.Width += Convert.ToInt32(extraWidth);
                 this.Load += new EventHandler(this.OnLoad);
             }
         }
@@ -159,17 +159,17 @@ namespace Pelretix.Ts.Core
                         // Adding items with the flag clear could raise SelectedIndexChanged and
                         // push a value into the program. While the flag is set, that handler does
                         // nothing.
-                        this.synchornizing = true;
+                        this.synchronizing = true;
                         IParameterDomainFilter filter = this.parameterDomain.Filter;
-                        foreach (TsParameterValue value2 in this.parameterDomain.Values)
+                        foreach (TsParameterValue domainValue in this.parameterDomain.Values)
                         {
                             // A null filter means every value in the domain is listed.
-                            if ((filter == null) || filter.IsValid(value2))
+                            if ((filter == null) || filter.IsValid(domainValue))
                             {
-                                this.comboBoxParam.Items.Add(value2);
+                                this.comboBoxParam.Items.Add(domainValue);
                             }
                         }
-                        this.synchornizing = false;
+                        this.synchronizing = false;
                     }
                 }
             }
@@ -196,7 +196,7 @@ namespace Pelretix.Ts.Core
         /// </summary>
         private void OnParamListSelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!this.synchornizing && !this.DesignMode)
+            if (!this.synchronizing && !this.DesignMode)
             {
                 TsParameterValue selectedItem = (TsParameterValue)this.comboBoxParam.SelectedItem;
                 if (selectedItem != null)
@@ -223,9 +223,9 @@ namespace Pelretix.Ts.Core
         /// <summary>
         /// Set the tooltip of teh control 
         /// </summary>
-        private void SetToolTip(Control c, string s)
+        private void SetToolTip(Control control, string tip)
         {
-            this.toolTip.SetToolTip(c, s);
+            this.toolTip.SetToolTip(control, tip);
         }
 
         /// <summary>
@@ -238,44 +238,44 @@ namespace Pelretix.Ts.Core
             // set, and would throw on null.
             if (!this.inDropDown && !this.DesignMode)
             {
-                bool flag = false;
+                bool rebuilt = false;
                 if (this.ParameterDomain.DomainTimeStamp != this.parameterDomainTimeStamp)
                 {
                     // Assigning the domain to itself runs the setter again. This rebuilds the item
                     // list against the new filter and stores the new domain stamp, so the next
                     // call does not rebuild again.
                     this.ParameterDomain = this.ParameterDomain;
-                    flag = true;
+                    rebuilt = true;
                 }
                 // Index 9 and above is re-read on every call even when no timestamp has moved,
-                // because the shown code keeps no change stamp that covers those indexes. Indexes
+                // because no change stamp covers those indexes. Indexes
                 // 0 to 8 are re-read only when the domain was rebuilt or the value stamp changed.
-                if ((this.parameterDomain.Index >= 9) || flag || (this.parameterDomain.ValueTimeStamp != this.parameterDomainValueTimeStamp))
+                if ((this.parameterDomain.Index >= 9) || rebuilt || (this.parameterDomain.ValueTimeStamp != this.parameterDomainValueTimeStamp))
                 {
                     this.parameterDomainValueTimeStamp = this.parameterDomain.ValueTimeStamp;
                     // Setting SelectedIndex below fires SelectedIndexChanged. The flag stops that
                     // handler from writing the value just read back into the program.
-                    this.synchornizing = true;
-                    TsParameterValue ctrlVal = this.comboBoxParam.SelectedItem as TsParameterValue;
-                    TsParameterValue par = this.Controller.Program.GetParameter(this.parameterDomain.Index);
-                    if (par != ctrlVal)
+                    this.synchronizing = true;
+                    TsParameterValue shownValue = this.comboBoxParam.SelectedItem as TsParameterValue;
+                    TsParameterValue programValue = this.Controller.Program.GetParameter(this.parameterDomain.Index);
+                    if (programValue != shownValue)
                     {
-                        int num = 0;
-                        foreach (TsParameterValue value4 in this.comboBoxParam.Items)
+                        int index = 0;
+                        foreach (TsParameterValue item in this.comboBoxParam.Items)
                         {
                             // Items are matched by reference, not by value. If the program's value
                             // is not in the filtered list, nothing is selected and the combo keeps
                             // its old item.
-                            if (value4 == par)
+                            if (item == programValue)
                             {
-                                this.comboBoxParam.SelectedIndex = num;
-                                this.SetToolTip(this.comboBoxParam, par.ToolTip);
+                                this.comboBoxParam.SelectedIndex = index;
+                                this.SetToolTip(this.comboBoxParam, programValue.ToolTip);
                                 break;
                             }
-                            num++;
+                            index++;
                         }
                     }
-                    this.synchornizing = false;
+                    this.synchronizing = false;
                 }
                 // Keeps the wheel button in step with the program. Checked is written only when it
                 // actually differs.

@@ -9,25 +9,25 @@ namespace ColorTools
     /// </summary>
     class HsbColor
     {
-        float color_0;
-        float color_1;
-        float color_2;
+        float hue;
+        float saturation;
+        float brightness;
 
         public float Hue
         {
-            get { return color_0; }
+            get { return hue; }
             // Negative hues are taken as their absolute value, so -30 becomes 30, not 330.
-            set { color_0 = Math.Abs(value) % 360; }
+            set { hue = Math.Abs(value) % 360; }
         }
         public float Saturation
         {
-            get { return color_1; }
-            set { color_1 = (float)Math.Max(Math.Min(1, value), 0); }
+            get { return saturation; }
+            set { saturation = Math.Max(Math.Min(1, value), 0); }
         }
         public float Brightness
         {
-            get { return color_2; }
-            set { color_2 = (float)Math.Max(Math.Min(1, value), 0); }
+            get { return brightness; }
+            set { brightness = Math.Max(Math.Min(1, value), 0); }
         }
 
         private HsbColor()
@@ -49,25 +49,25 @@ namespace ColorTools
                 double t2;
                 double R = 0, G = 0, B = 0;
 
-                if (color_2 == 0) // gray
+                if (brightness == 0) // gray
                 {
                     R = G = B = 0;
                 }
-                else if (color_1 == 0) // also gray
+                else if (saturation == 0) // also gray
                 {
-                    R = G = B = color_2;
+                    R = G = B = brightness;
                 }
                 else
                 {
                     // Standard HSL helper values: lightness 0.25 and saturation 1 give t2 0.5 and
                     // t1 0.
-                    if (color_2 <= 0.5)
-                        t2 = color_2 * (1.0 + color_1);
+                    if (brightness <= 0.5)
+                        t2 = brightness * (1.0 + saturation);
                     else
-                        t2 = color_2 + color_1 - (color_2 * color_1);
+                        t2 = brightness + saturation - (brightness * saturation);
 
-                    double t1 = 2.0 * color_2 - t2;
-                    double h = (color_0 / 360.0);
+                    double t1 = 2.0 * brightness - t2;
+                    double h = (hue / 360.0);
                     // Hues for red, green and blue are one third of a turn apart, then wrapped
                     // into 0..1 below.
                     double[] t3 = new double[]{h + (1.0 / 3.0), h, h - (1.0 / 3.0)};

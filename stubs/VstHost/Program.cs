@@ -333,62 +333,62 @@ namespace TonespaceRemoteVst
             string command = words[0].ToLowerInvariant();
             // The rest of the line, for names and file names that may hold spaces.
             string rest = line.Substring(words[0].Length).Trim();
-            int a, b, c;
-            float f;
+            int number, velocity, channel;
+            float parameterValue;
 
             switch (command)
             {
                 case "on":
-                    if (words.Length < 2 || words.Length > 4 || !Int(words, 1, 0, out a) || !Int(words, 2, 100, out b) || !Int(words, 3, 0, out c))
+                    if (words.Length < 2 || words.Length > 4 || !Int(words, 1, 0, out number) || !Int(words, 2, 100, out velocity) || !Int(words, 3, 0, out channel))
                     {
                         return Usage("on <note> [velocity] [channel]");
                     }
-                    plugin.SendMidiToPlugin(c, 0x90, a, b, 0, 0, -1);
-                    Console.WriteLine(string.Format(Invariant, "on {0} {1} ch={2}", a, b, c));
+                    plugin.SendMidiToPlugin(channel, 0x90, number, velocity, 0, 0, -1);
+                    Console.WriteLine(string.Format(Invariant, "on {0} {1} ch={2}", number, velocity, channel));
                     return true;
 
                 case "off":
-                    if (words.Length < 2 || words.Length > 3 || !Int(words, 1, 0, out a) || !Int(words, 2, 0, out c))
+                    if (words.Length < 2 || words.Length > 3 || !Int(words, 1, 0, out number) || !Int(words, 2, 0, out channel))
                     {
                         return Usage("off <note> [channel]");
                     }
-                    plugin.SendMidiToPlugin(c, 0x80, a, 0, 0, 0, -1);
-                    Console.WriteLine(string.Format(Invariant, "off {0} ch={1}", a, c));
+                    plugin.SendMidiToPlugin(channel, 0x80, number, 0, 0, 0, -1);
+                    Console.WriteLine(string.Format(Invariant, "off {0} ch={1}", number, channel));
                     return true;
 
                 case "set":
-                    if (words.Length != 3 || !Int(words, 1, 0, out a) || !float.TryParse(words[2], NumberStyles.Float, Invariant, out f))
+                    if (words.Length != 3 || !Int(words, 1, 0, out number) || !float.TryParse(words[2], NumberStyles.Float, Invariant, out parameterValue))
                     {
                         return Usage("set <index> <value>");
                     }
-                    plugin.SetParameterValue(a, f);
+                    plugin.SetParameterValue(number, parameterValue);
                     {
                         string display;
-                        float value = plugin.GetParameterValue(a, out display);
-                        Console.WriteLine(string.Format(Invariant, "set {0} -> {1} \"{2}\"", a, value, display));
+                        float value = plugin.GetParameterValue(number, out display);
+                        Console.WriteLine(string.Format(Invariant, "set {0} -> {1} \"{2}\"", number, value, display));
                     }
                     return true;
 
                 case "get":
-                    if (words.Length != 2 || !Int(words, 1, 0, out a))
+                    if (words.Length != 2 || !Int(words, 1, 0, out number))
                     {
                         return Usage("get <index>");
                     }
                     {
                         string display;
-                        float value = plugin.GetParameterValue(a, out display);
+                        float value = plugin.GetParameterValue(number, out display);
                         Console.WriteLine(string.Format(Invariant, "get {0}: value={1} display=\"{2}\" name=\"{3}\" label=\"{4}\"",
-                            a, value, display, plugin.GetParameterName(a), plugin.GetParameterLabel(a)));
+                            number, value, display, plugin.GetParameterName(number), plugin.GetParameterLabel(number)));
                     }
                     return true;
 
                 case "program":
-                    if (words.Length != 2 || !Int(words, 1, 0, out a))
+                    if (words.Length != 2 || !Int(words, 1, 0, out number))
                     {
                         return Usage("program <index>");
                     }
-                    plugin.SetProgram(a);
-                    Console.WriteLine(string.Format(Invariant, "program {0}", a));
+                    plugin.SetProgram(number);
+                    Console.WriteLine(string.Format(Invariant, "program {0}", number));
                     return true;
 
                 case "rename":
